@@ -1,0 +1,169 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+
+namespace SimulacniJadro
+{
+    /// <summary>
+    /// Dijkstra search over the track graph that treats a track as a pair of end vertices.
+    /// </summary>
+    class NejkratsiCesta<TIdentifikator, TOhodnoceni>
+        where TOhodnoceni : IComparable<TOhodnoceni>, IConvertible
+    {
+        private Boolean inicializace;
+
+        public NejkratsiCesta()
+        {
+            inicializace = false;
+        }
+
+        /// <summary>
+        /// When inicializace is true, reservations by other trains are ignored.
+        /// </summary>
+        public NejkratsiCesta(Boolean inicializace)
+        {
+            this.inicializace = inicializace;
+        }
+
+        /// <summary>
+        /// Returns null when neither end of the target track is reachable; otherwise the shorter
+        /// route, tagged with the train.
+        /// </summary>
+        public Cesta<TIdentifikator, TOhodnoceni> NajitCestu(Graf<TIdentifikator, TOhodnoceni> graf, Vlak<TIdentifikator, TOhodnoceni> proVlak, Kolej<TIdentifikator, TOhodnoceni> odkud, Kolej<TIdentifikator, TOhodnoceni> kam)
+        {
+            Cesta<TIdentifikator, TOhodnoceni> nejkratsiCesta = null;
+
+            Dictionary<Vrchol<TIdentifikator>, Double> dS = new Dictionary<Vrchol<TIdentifikator>, Double>(graf.PocetVrcholu);
+            Dictionary<Vrchol<TIdentifikator>, Vrchol<TIdentifikator>> prdkS = new Dictionary<Vrchol<TIdentifikator>, Vrchol<TIdentifikator>>(graf.PocetVrcholu);
+
+            Boolean existujeKam1 = false;
+            Boolean existujeKam2 = false;
+
+            Vrchol<TIdentifikator> s;
+            foreach (Vrchol<TIdentifikator> v in graf.Vrcholy)
+            {
+                s = v;
+                dS[s] = Double.MaxValue;
+                prdkS[s] = null;
+            }
+
+            // Both ends of the start track are sources at distance zero, so the train may leave in
+            // either direction.
+            dS[odkud.Odkud] = 0;
+            dS[odkud.Kam] = 0;
+
+            PrioritniFronta<Double, Vrchol<TIdentifikator>> pRF = new PrioritniFronta<Double, Vrchol<TIdentifikator>>(graf.Vrcholy, Double.MaxValue);
+            pRF.ZmenitOhodnoceniPrvku(odkud.Odkud, 0);
+            pRF.ZmenitOhodnoceniPrvku(odkud.Kam, 0);
+
+
+            Hrana<TIdentifikator, TOhodnoceni> h, k;
+            Vyhybka<TIdentifikator, TOhodnoceni> vyhybka1, vyhybka2;
+
+            while (pRF.Pocet > 0)
+            {
+                PFPrvek<Double, Vrchol<TIdentifikator>> u = pRF.MinimumOdebrat;
+
+                // The search stops once both ends of the target track have been taken off the
+                // queue, since their distances are then final.
+                if (!existujeKam1 && u.Data == kam.Odkud) { existujeKam1 = true; }
+                if (!existujeKam2 && u.Data == kam.Kam) { existujeKam2 = true; }
+                if (existujeKam1 && existujeKam2) { break; }
+
+                foreach (Vrchol<TIdentifikator> s1 in graf.Sousedi(u.Data))
+                {
+                    s = s1;
+                    h = graf.ZiskatHranu(u.Data, s);
+
+                    // kolej je rezervována pro jiný vlak
+                    if (!inicializace && (h.Data as Kolej<TIdentifikator, TOhodnoceni>).Rezervace.Count > 0 && !(h.Data as Kolej<TIdentifikator, TOhodnoceni>).Rezervace.Contains(proVlak))
+                        { continue; }
+
+                    // jde o průjezd, který není povolen
+                    if (prdkS[u.Data] != null)
+                    {
+                        // Two consecutive tracks of the same switch would be a pass through that
+                        // switch, so such a step is skipped.
+                        k = graf.ZiskatHranu(prdkS[u.Data], u.Data);
+                        if (k != null)
+                        {
+                            vyhybka1 = (h.Data as Kolej<TIdentifikator, TOhodnoceni>).PrislusnostKVyhybce;
+                            vyhybka2 = (k.Data as Kolej<TIdentifikator, TOhodnoceni>).PrislusnostKVyhybce;
+                            if (vyhybka1 != null && vyhybka2 != null)
+                            {
+                                if (vyhybka1 == vyhybka2) { continue; }
+                            }
+                        }
+                    }
+
+                    // Example: u at 120 and an edge of 35 give 155, which replaces s only if
+                    // smaller.
+                    Double dp = u.Ohodnoceni + h.Ohodnoceni.ToDouble(new CultureInfo("cs-CZ"));
+                    if (dp < dS[s])
+                    {
+                        dS[s] = dp;
+                        pRF.ZmenitOhodnoceniPrvku(s, dp);
+                        prdkS[s] = u.Data;
+                    }
+                }
+            }
+
+            // Walks predecessors back from the target end, adding each track, then the start track
+            // oriented by which of its ends the walk reached, and reverses the list.
+            Cesta<TIdentifikator, TOhodnoceni> p1 = null;
+            Vrchol<TIdentifikator> i1 = kam.Odkud;
+            Vrchol<TIdentifikator> j1 = kam.Odkud;
+            Kolej<TIdentifikator, TOhodnoceni> ko1 = null;
+            // No predecessor means this end was unreachable or is itself a start end, and no route
+            // is built for it.
+            if (prdkS[i1] != null)
+            {
+                p1 = new Cesta<TIdentifikator, TOhodnoceni>();
+                while (prdkS[i1] != null)
+                {
+                    i1 = prdkS[i1];
+                    ko1 = graf.ZiskatHranu(j1, i1).Data as Kolej<TIdentifikator, TOhodnoceni>;
+                    p1.Pridat(ko1, (Spoj<TIdentifikator>)i1, (Spoj<TIdentifikator>)j1);
+                    j1 = i1;
+                }
+
+                if (odkud.Kam == i1) { p1.Pridat(odkud, odkud.Odkud, odkud.Kam); }
+                else { p1.Pridat(odkud, odkud.Kam, odkud.Odkud); }
+                p1.ObratitKoleje();
+            }
+
+
+            Cesta<TIdentifikator, TOhodnoceni> p2 = null;
+            Vrchol<TIdentifikator> i2 = kam.Kam;
+            Vrchol<TIdentifikator> j2 = kam.Kam;
+            Kolej<TIdentifikator, TOhodnoceni> ko2 = null;
+            if (prdkS[i2] != null)
+            {
+                p2 = new Cesta<TIdentifikator, TOhodnoceni>();
+                while (prdkS[i2] != null)
+                {
+                    i2 = prdkS[i2];
+                    ko2 = graf.ZiskatHranu(j2, i2).Data as Kolej<TIdentifikator, TOhodnoceni>;
+                    p2.Pridat(ko2, (Spoj<TIdentifikator>)i2, (Spoj<TIdentifikator>)j2);
+                    j2 = i2;
+                }
+
+                if (odkud.Kam == i2) { p2.Pridat(odkud, odkud.Odkud, odkud.Kam); }
+                else { p2.Pridat(odkud, odkud.Kam, odkud.Odkud); }
+                p2.ObratitKoleje();
+            }
+
+            // najdi cestu
+            if (p1 != null && p2 != null && p1.DelkaCesty > p2.DelkaCesty) { nejkratsiCesta = p1; }
+            // The greater DelkaCesty is the one chosen here; with equal lengths neither comparison
+            // holds and the result stays null.
+            if (p1 != null && p2 != null && p1.DelkaCesty < p2.DelkaCesty) { nejkratsiCesta = p2; }
+            if (p1 != null && p2 == null) { nejkratsiCesta = p1; }
+            if (p1 == null && p2 != null) { nejkratsiCesta = p2; }
+
+            // vrácení výsledku
+            if (nejkratsiCesta != null) { nejkratsiCesta.ProVlak = proVlak; }
+            return nejkratsiCesta;
+        }
+    }
+}
