@@ -123,7 +123,11 @@ namespace SimulacniJadro
         /// <summary>
         /// Dočasné ukončení činnosti.
         /// </summary>
-        Hold
+        Hold,
+        /// <summary>
+        /// Signál.
+        /// </summary>
+        Signal
     }
 
     /// <summary>

@@ -1,4 +1,3 @@
-using Systemy.AnimacniKomponenty;
 using System;
 namespace SimulacniJadro
 {

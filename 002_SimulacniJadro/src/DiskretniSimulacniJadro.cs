@@ -170,6 +170,7 @@ namespace SimulacniJadro
             StavovyProstor<TIdentifikator, TDelka>.Instance.Animace = parametrySpusteni.Animace;
             StavovyProstor<TIdentifikator, TDelka>.Instance.ObsKolejeStojicimVlakem = new SeznamCest<TIdentifikator, TDelka>();
             StavovyProstor<TIdentifikator, TDelka>.Instance.CasProPostaveniCesty = parametrySpusteni.CasProPostaveniCesty;
+            StavovyProstor<TIdentifikator, TDelka>.Instance.GeneratorZpozdeni = parametrySpusteni.GeneratorZpozdeni;
             // The log is created once and reused across resets; a later Reset only closes the
             // previous file before a new one may be opened.
             if (StavovyProstor<TIdentifikator, TDelka>.Instance.Log == null)

@@ -1,4 +1,3 @@
-using Systemy;
 using System;
 using System.Collections.Generic;
 
