@@ -1,5 +1,3 @@
-using Systemy;
-using Systemy.AnimacniKomponenty;
 using System;
 using System.Collections.Generic;
 
