@@ -4,12 +4,6 @@ using System.Drawing;
 
 namespace AnimacniJadroLib
 {
-    public delegate void VypisAnimZpravy(String zprava);
-
-    public delegate void VypisVlakuVSystemu(String zprava, Color barva);
-
-    public delegate void ObnoveniOblasti(Rectangle obl);
-
     public class RozhraniAnimace
     {
         #region promenne

@@ -227,6 +227,8 @@ namespace SimulacniJadro
         public void Pridat(Kolej<TIdentifikator, TDelka> kolej, Pair<Spoj<TIdentifikator>> smer)
         {
             cesta.Add(new KeyValuePair<Kolej<TIdentifikator, TDelka>, Pair<Spoj<TIdentifikator>>>(kolej, smer));
+            // Routes are built from their end backwards, so the first track added is the last one.
+            if ((object)PosledniSmer == null) PosledniSmer = smer;
 
             // Length is added up as each track comes in; reversing the path never changes it.
             DelkaCesty = DelkaCesty + kolej.Delka.ToDouble(new CultureInfo("cs-CZ"));
@@ -238,9 +240,7 @@ namespace SimulacniJadro
         /// <param name="kolej">Kolej, která se ukládá do cesty.</param>
         public void Pridat(Kolej<TIdentifikator, TDelka> kolej, Spoj<TIdentifikator> spojA, Spoj<TIdentifikator> spojB )
         {
-            cesta.Add(new KeyValuePair<Kolej<TIdentifikator, TDelka>, Pair<Spoj<TIdentifikator>>>(kolej, new Pair<Spoj<TIdentifikator>>(spojA, spojB)));
-
-            DelkaCesty = DelkaCesty + kolej.Delka.ToDouble(new CultureInfo("cs-CZ"));
+            Pridat(kolej, new Pair<Spoj<TIdentifikator>>(spojA, spojB));
         }
 
         /// <summary>

@@ -1,3 +1,4 @@
+using AnimacniJadroLib;
 using SimulacniJadro;
 using System;
 using System.Collections.Generic;
@@ -12,7 +13,7 @@ namespace SimVlakovehoNadrazi.Tests
     class MaleNadrazi
     {
         public Infrastruktura<PointF, double> Infrastruktura = new Infrastruktura<PointF, double>();
-        public Kolej<PointF, double> Vjezd, Kolej1, Kolej2, Odjezd;
+        public KolejView Vjezd, Kolej1, Kolej2, Odjezd;
         public List<AnimacniZprava<PointF, double>> Zpravy = new List<AnimacniZprava<PointF, double>>();
         public static readonly DateTime Den = new DateTime(2026, 12, 14);
 
@@ -29,8 +30,8 @@ namespace SimVlakovehoNadrazi.Tests
             {
                 Infrastruktura.PridatKolej(k);
             }
-            Infrastruktura.PridatVyhybku(new Vyhybka<PointF, double>(new[] { K(b, c, "v1a"), K(b, d, "v1b") }) { Oznaceni = "V1" });
-            Infrastruktura.PridatVyhybku(new Vyhybka<PointF, double>(new[] { K(e, g, "v2a"), K(f, g, "v2b") }) { Oznaceni = "V2" });
+            Infrastruktura.PridatVyhybku(new VyhybkaView(new List<KolejView> { K(b, c, "v1a"), K(b, d, "v1b") }) { Oznaceni = "V1" });
+            Infrastruktura.PridatVyhybku(new VyhybkaView(new List<KolejView> { K(e, g, "v2a"), K(f, g, "v2b") }) { Oznaceni = "V2" });
             foreach (var k in new[] { Kolej1, Kolej2 })
             {
                 Infrastruktura.PridatSmer(Vjezd, k, 36);
@@ -40,10 +41,9 @@ namespace SimVlakovehoNadrazi.Tests
 
         static Spoj<PointF> S(float x, float y) => new Spoj<PointF>(new PointF(x, y));
 
-        static Kolej<PointF, double> K(Spoj<PointF> odkud, Spoj<PointF> kam, string oznaceni)
+        static KolejView K(Spoj<PointF> odkud, Spoj<PointF> kam, string oznaceni)
         {
-            double dx = kam.Identifikator.X - odkud.Identifikator.X, dy = kam.Identifikator.Y - odkud.Identifikator.Y;
-            return new Kolej<PointF, double>(odkud, kam, Math.Sqrt(dx * dx + dy * dy)) { Oznaceni = oznaceni };
+            return new KolejView(odkud, kam) { Oznaceni = oznaceni };
         }
 
         public Vlak<PointF, double> Vlak(string cislo, int prijezdMin, int odjezdMin, Kolej<PointF, double> kolej)
