@@ -54,8 +54,10 @@ namespace AnimacniJadroLib
                         animace.PridatOdjezdovouCestu(new Trat(zprava.Cesta));
                     return true;
                 case KodyAnimZprav.UvolnenaCesta:
+                    // Kolej výhybky se překreslí s celou výhybkou, která se uvolňuje celá.
                     foreach (KolejView kolej in zprava.Cesta.Koleje)
-                        vy.VykresliKolej(g(), kolej, false);
+                        foreach (KolejView k in kolej.PrislusnostKVyhybce != null ? kolej.PrislusnostKVyhybce.Koleje : new[] { kolej })
+                            vy.VykresliKolej(g(), k, false);
                     spravce.VykreslitStojiciAnimace();
                     return true;
                 case KodyAnimZprav.PrijezdVlaku:

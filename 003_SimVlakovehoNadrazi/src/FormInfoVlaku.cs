@@ -167,7 +167,7 @@ namespace SimVlakovehoNadrazi
                     }
                     this.listBox.Items.Add("Vlak jede ve dnech:\t" + str);
                 }
-                if (oVlaku.Operace != OperaceVlak.ZadnaOperace)
+                if (oVlaku.Operace != OperaceVlak.Zadna)
                 {
                     switch (oVlaku.Operace)
                     {

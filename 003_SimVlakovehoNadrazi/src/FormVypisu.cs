@@ -297,7 +297,7 @@ namespace SimVlakovehoNadrazi
                 }
                 // Precislovani reads only the first operation train; Rozpojeni and Spojeni read
                 // the first two, each printed only when not null.
-                if (oVlaku.Operace != OperaceVlak.ZadnaOperace)
+                if (oVlaku.Operace != OperaceVlak.Zadna)
                 {
                     switch (oVlaku.Operace)
                     {
@@ -333,12 +333,12 @@ namespace SimVlakovehoNadrazi
         {
             switch(zprava.KodAnimZpravy)
             {
-                case KodyAnimZprav.VlakDorazilNaNastupiste:
+                case KodyAnimZprav.DojezdVlaku:
                     Vlak<PointF, double> vlak = zprava.Vlaky[0];
                     VlozNadpis(vlak.Druh + " " + vlak.CisloVlaku + " " + vlak.Nazev + "\t\t" + aktCasSim.ToLongTimeString());
                     VlozText("Vlak dojel na nástupištní kolej " + vlak.PridelenaKolej.Oznaceni + " v čase " + aktCasSim.ToLongTimeString());
                     break;
-                case KodyAnimZprav.VlakOdchazi:
+                case KodyAnimZprav.OdjezdVlaku:
                     vlak = zprava.Vlaky[0];
                     // A train is marked late when the actual arrival exceeds the planned arrival
                     // by more than the configured delay, for both arrival and departure messages.
@@ -360,13 +360,13 @@ namespace SimVlakovehoNadrazi
                         + " o délce " + zprava.Cesta.VzdalenostPremisteni.ToString("####.#") + " m a doba přemístění je " + zprava.Cesta.DobaPremisteni
                         + " a průměrná rychlost je " + zprava.Cesta.PrumernaRychlost.ToString("###.#"));
                     break;
-                case KodyAnimZprav.PrecislovaniVlaku:
+                case KodyAnimZprav.Precislovani:
                     vlak = zprava.Vlaky[0];
                     VlozNadpis(vlak.Druh + " " + vlak.CisloVlaku + " " + vlak.Nazev + "\t\t" + aktCasSim.ToLongTimeString());
                     vlak = zprava.Vlaky[1];
                     VlozText("Vlak je přečíslován na " + vlak.Druh + " " + vlak.CisloVlaku);
                     break;
-                case KodyAnimZprav.VlakPrijizdi:
+                case KodyAnimZprav.PrijezdVlaku:
                     vlak = zprava.Vlaky[0];
                     if(vlak.SkutecnyPrijezd - vlak.Prijezd > RozhraniAnimace.dobaZpozdeni)
                         VlozNadpis(vlak.Druh + " " + vlak.CisloVlaku + " " + vlak.Nazev + "\t\t" + aktCasSim.ToLongTimeString() + "\t\tZpožděn");
@@ -376,20 +376,20 @@ namespace SimVlakovehoNadrazi
                         + vlak.PridelenaKolej.Oznaceni + ", čas příjezdu " + vlak.Prijezd.Value.ToLongTimeString() + ", skutečný čas příjezdu je "
                         + vlak.SkutecnyPrijezd.Value.ToLongTimeString() + " a délka vlaku je " + vlak.SkutecnaDelka.ToString("###") + " m");
                     break;
-                case KodyAnimZprav.CestaRezervovana:
+                case KodyAnimZprav.RezervovanaCesta:
                     vlak = zprava.Cesta.ProVlak;
                     koleje = VratPrvniAPosledniKolej(zprava.Cesta.Koleje);
                     VlozNadpis(vlak.Druh + " " + vlak.CisloVlaku + " " + vlak.Nazev + "\t\t" + aktCasSim.ToLongTimeString());
                     VlozTextZel("Vlak má rezervovanou cestu " + koleje[0].Oznaceni + " -> " + koleje[1].Oznaceni 
                         + " v čase " + aktCasSim.ToLongTimeString());
                     break;
-                case KodyAnimZprav.VlakRozpojen:
+                case KodyAnimZprav.RozpojeniVlaku:
                     vlak = zprava.Vlaky[0];
                     VlozNadpis(vlak.Druh + " " + vlak.CisloVlaku + " " + vlak.Nazev + "\t\t" + aktCasSim.ToLongTimeString());
                     VlozText("Vlak o délce " + vlak.SkutecnaDelka.ToString("###") + " m se rozpojuje na vlak " + zprava.Vlaky[1].Druh + " " + zprava.Vlaky[1].CisloVlaku + " o délce " + zprava.Vlaky[1].SkutecnaDelka.ToString("###")
                         + " m a vlak " + zprava.Vlaky[2].Druh + " " + zprava.Vlaky[2].CisloVlaku + " o délce " + zprava.Vlaky[2].SkutecnaDelka.ToString("###") + " m");
                     break;
-                case KodyAnimZprav.VlakySpojeny:
+                case KodyAnimZprav.SpojeniVlaku:
                     // For a merge the heading names the newly formed train, not either of the
                     // joined ones.
                     vlak = zprava.Vlaky[2];
@@ -399,7 +399,7 @@ namespace SimVlakovehoNadrazi
                         + " m vzniká nový vlak " + zprava.Vlaky[2].Druh + " " + zprava.Vlaky[2].CisloVlaku + " o délce " + zprava.Vlaky[2].SkutecnaDelka.ToString("###") + " m"
                         );
                     break;
-                case KodyAnimZprav.CestaUvolnena:
+                case KodyAnimZprav.UvolnenaCesta:
                     vlak = zprava.Cesta.ProVlak;
                     koleje = VratPrvniAPosledniKolej(zprava.Cesta.Koleje);
                     VlozNadpis(vlak.Druh + " " + vlak.CisloVlaku + " " + vlak.Nazev + "\t\t" + aktCasSim.ToLongTimeString());

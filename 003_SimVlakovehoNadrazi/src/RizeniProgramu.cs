@@ -132,7 +132,7 @@ namespace SimVlakovehoNadrazi
             nalezeni.Registrace("rucne", RucniRozhodnuti);
 
             // inicilizace diskretniho simulacniho jadra
-            dsj = new DiskretniSimulacniJadro<PointF, double>(krok, nalezeni);
+            dsj = new DiskretniSimulacniJadro<PointF, double>(krok, nalezeni, FrontaLog);
 
             ParametrySpusteni<PointF, double> parametrySpusteni = new ParametrySpusteni<PointF, double>();
 
@@ -498,9 +498,9 @@ namespace SimVlakovehoNadrazi
                             while (itOmezeni.MoveNext())
                             {
                                 dny = "";
-                                // Omezeni is the default operation, used when the restriction has
+                                // Zadna is the default operation, used when the restriction has
                                 // no "typ" child.
-                                operace = Enum.GetName(typeof(OperaceVlak), OperaceVlak.Omezeni);
+                                operace = Enum.GetName(typeof(OperaceVlak), OperaceVlak.Zadna);
                                 prvniVlak = "";
                                 druhyVlak = "";
 
@@ -525,8 +525,8 @@ namespace SimVlakovehoNadrazi
                                                     case "typ":
                                                         operace = itOper.Current.Value;
                                                         // Only the first letter is upper-cased so a
-                                                        // lower-case "typ" such as "prijezd" matches the
-                                                        // enum member name Prijezd for Enum.Parse; an empty
+                                                        // lower-case "typ" such as "precislovani" matches the
+                                                        // enum member name Precislovani for Enum.Parse; an empty
                                                         // "typ" value makes indexing position 0 throw.
                                                         char[] pismena = operace.ToCharArray();
                                                         pismena[0] = char.ToUpper(operace[0]);
@@ -559,9 +559,9 @@ namespace SimVlakovehoNadrazi
                                     }
                                 }
                                 List<String> souvisejiciVlakyOmezeni = null;
-                                // A restriction with no "typ" element keeps the default Omezeni
+                                // A restriction with no "typ" element keeps the default Zadna
                                 // and gets no related trains, so it carries only its days.
-                                if (operace != OperaceVlak.Omezeni.ToString())
+                                if (operace != OperaceVlak.Zadna.ToString())
                                 {
                                     if (druhyVlak != "")
                                     {
@@ -613,13 +613,13 @@ namespace SimVlakovehoNadrazi
                     OmezeniVlaku<PointF, double> nove = null;
                     switch (omezeni.Operace)
                     {
-                        case (OperaceVlak.Omezeni):
+                        case (OperaceVlak.Zadna):
                             nove = new OmezeniVlaku<PointF, double>(omezeni.Dny);
                             break;
-                        case (OperaceVlak.Prijezd):
+                        case (OperaceVlak.Precislovani):
                             if (omezeni.Dny.Count > 0)
                             {
-                                // Prijezd uses only the first related train; the second one read
+                                // Precislovani uses only the first related train; the second one read
                                 // from the file, if any, is ignored here.
                                 nove = new OmezeniVlaku<PointF, double>(omezeni.Dny, omezeni.Operace, new List<Vlak<PointF, double>>() { kolekceVlaku[omezeni.VlakyOperace[0]] });
                             }
@@ -628,11 +628,11 @@ namespace SimVlakovehoNadrazi
                                 nove = new OmezeniVlaku<PointF, double>(omezeni.Operace, new List<Vlak<PointF, double>>() { kolekceVlaku[omezeni.VlakyOperace[0]] });
                             }
                             break;
-                        case (OperaceVlak.RezijniJizda):
-                        case (OperaceVlak.Stanice):
+                        case (OperaceVlak.Spojeni):
+                        case (OperaceVlak.Rozpojeni):
                             if (omezeni.Dny.Count > 0)
                             {
-                                // RezijniJizda and Stanice need two related trains; with only
+                                // Spojeni and Rozpojeni need two related trains; with only
                                 // "prvni" given the list holds one name and index 1 throws
                                 // ArgumentOutOfRangeException.
                                 nove = new OmezeniVlaku<PointF, double>(omezeni.Dny, omezeni.Operace,
