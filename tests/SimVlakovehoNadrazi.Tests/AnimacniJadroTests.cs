@@ -156,6 +156,16 @@ namespace SimVlakovehoNadrazi.Tests
         }
 
         [Fact]
+        public void SoupravaJeZpozdenaAzPoDobeZpozdeni()
+        {
+            var vlak = new Vlak<PointF, double>("1", 50, MaleNadrazi.Den, null, null, null, null) { SkutecnyPrijezd = MaleNadrazi.Den + RozhraniAnimace.dobaZpozdeni };
+            Souprava souprava = new SestaveniVlaku().SestavSoupravu(vlak, true);
+            Assert.False(souprava.jeZpozdeny);
+            vlak.SkutecnyPrijezd = vlak.SkutecnyPrijezd.Value.AddSeconds(1);
+            Assert.True(souprava.jeZpozdeny);
+        }
+
+        [Fact]
         public void UlozenaInfrastrukturaSeNacteStejna()
         {
             InfrastrukturaView.ResetInfrastrukturaView();
