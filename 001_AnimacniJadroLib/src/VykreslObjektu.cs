@@ -242,9 +242,9 @@ namespace AnimacniJadroLib
         }
 
         /// <summary>
-        /// LH is the top-left and PD the bottom-right corner in model coordinates. They are scaled
-        /// and truncated to int. The obnoveniOblasti delegate must be assigned before this is
-        /// called.
+        /// LH and PD are opposite corners in model coordinates, in either order. They are scaled
+        /// and the rectangle is widened to whole pixels. The obnoveniOblasti delegate must be
+        /// assigned before this is called.
         /// </summary>
         public void ObnoveniOblasti(PointF LH, PointF PD)
         {
@@ -254,7 +254,8 @@ namespace AnimacniJadroLib
             PD = vratNovyBod(PD, zoom);
 
             // Example at 150 %: LH (10,10) and PD (30,20) become the rectangle (15,15,30,15).
-            Rectangle oblast = new Rectangle((int)LH.X, (int)LH.Y, (int)(PD.X - LH.X), (int)(PD.Y - LH.Y));
+            Rectangle oblast = Rectangle.FromLTRB((int)Math.Floor(Math.Min(LH.X, PD.X)), (int)Math.Floor(Math.Min(LH.Y, PD.Y)),
+                (int)Math.Ceiling(Math.Max(LH.X, PD.X)), (int)Math.Ceiling(Math.Max(LH.Y, PD.Y)));
 
             RozhraniAnimace.obnoveniOblasti(oblast);
         }

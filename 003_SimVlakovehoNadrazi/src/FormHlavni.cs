@@ -165,14 +165,11 @@ namespace SimVlakovehoNadrazi
         }
 
         /// <summary>
-        /// Obnovení oblasti plátna simulace; volá se z vlákna simulace. Oblast může přijít
-        /// s prohozenými rohy, proto se srovná a zvětší o zaokrouhlení.
+        /// Obnovení oblasti plátna simulace; volá se z vlákna simulace.
         /// </summary>
         public ObnoveniOblasti VratObnoveniPlochy()
         {
-            return oblast => pictureBoxSim.BeginInvoke((MethodInvoker)(() => pictureBoxSim.Invalidate(Rectangle.FromLTRB(
-                Math.Min(oblast.Left, oblast.Right) - 1, Math.Min(oblast.Top, oblast.Bottom) - 1,
-                Math.Max(oblast.Left, oblast.Right) + 1, Math.Max(oblast.Top, oblast.Bottom) + 1))));
+            return oblast => pictureBoxSim.BeginInvoke((MethodInvoker)(() => pictureBoxSim.Invalidate(oblast)));
         }
 
         /// <summary>
