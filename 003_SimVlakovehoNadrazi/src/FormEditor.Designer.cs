@@ -288,6 +288,7 @@ namespace SimVlakovehoNadrazi
             // 
             // toolStripTextBoxDelka
             // 
+            this.toolStripTextBoxDelka.AutoSize = false;
             this.toolStripTextBoxDelka.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.toolStripTextBoxDelka.Name = "toolStripTextBoxDelka";
             this.toolStripTextBoxDelka.ReadOnly = true;
@@ -301,6 +302,7 @@ namespace SimVlakovehoNadrazi
             // 
             // toolStripTextBoxUhel
             // 
+            this.toolStripTextBoxUhel.AutoSize = false;
             this.toolStripTextBoxUhel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.toolStripTextBoxUhel.Name = "toolStripTextBoxUhel";
             this.toolStripTextBoxUhel.ReadOnly = true;
@@ -314,6 +316,7 @@ namespace SimVlakovehoNadrazi
             // 
             // toolStripTextBoxSouradnice
             // 
+            this.toolStripTextBoxSouradnice.AutoSize = false;
             this.toolStripTextBoxSouradnice.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.toolStripTextBoxSouradnice.Name = "toolStripTextBoxSouradnice";
             this.toolStripTextBoxSouradnice.ReadOnly = true;
@@ -327,6 +330,7 @@ namespace SimVlakovehoNadrazi
             // 
             // toolStripTextBoxOznaceni
             // 
+            this.toolStripTextBoxOznaceni.AutoSize = false;
             this.toolStripTextBoxOznaceni.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.toolStripTextBoxOznaceni.Name = "toolStripTextBoxOznaceni";
             this.toolStripTextBoxOznaceni.Size = new System.Drawing.Size(100, 25);
@@ -391,6 +395,7 @@ namespace SimVlakovehoNadrazi
             // 
             // toolStripTextBoxRozmeryPlatna
             // 
+            this.toolStripTextBoxRozmeryPlatna.AutoSize = false;
             this.toolStripTextBoxRozmeryPlatna.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.toolStripTextBoxRozmeryPlatna.Name = "toolStripTextBoxRozmeryPlatna";
             this.toolStripTextBoxRozmeryPlatna.Size = new System.Drawing.Size(70, 21);
@@ -404,6 +409,7 @@ namespace SimVlakovehoNadrazi
             // 
             // toolStripTextBoxPosunOKolik
             // 
+            this.toolStripTextBoxPosunOKolik.AutoSize = false;
             this.toolStripTextBoxPosunOKolik.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.toolStripTextBoxPosunOKolik.Name = "toolStripTextBoxPosunOKolik";
             this.toolStripTextBoxPosunOKolik.Size = new System.Drawing.Size(40, 21);

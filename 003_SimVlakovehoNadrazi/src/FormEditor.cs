@@ -38,6 +38,9 @@ namespace SimVlakovehoNadrazi
         public FormEditor()
         {
             InitializeComponent();
+            // Mono sizes a toolbar text box to its text, so the designer width is kept as its minimum.
+            foreach (ToolStripTextBox textBox in toolStrip1.Items.OfType<ToolStripTextBox>())
+                textBox.TextBox.MinimumSize = new Size(textBox.Width, 0);
             infrasturturaView = InfrastrukturaView.GetInfrastrukturuView();
             AktualizujVelikostPlatna();
 
@@ -738,8 +741,8 @@ namespace SimVlakovehoNadrazi
 
         private void toolStripTextBoxRozmeryPlatna_KeyUp(object sender, KeyEventArgs e)
         {
-            // Only the Enter key applies the size, which is tested through the key name.
-            if (e.KeyCode.ToString().Contains("Return"))
+            // Only the Enter key applies the size.
+            if (e.KeyCode == Keys.Return)
             {
                 string hodnota = toolStripTextBoxRozmeryPlatna.Text;
                 // The value must be written as width:height. Position 0, or a missing colon, is
