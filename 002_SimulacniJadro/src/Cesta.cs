@@ -210,14 +210,16 @@ namespace SimulacniJadro
         /// <param name="cestaPuvodni">Cesta, která se klonuje</param>
         public Cesta(Cesta<TIdentifikator, TDelka> cestaPuvodni)
         {
-            // Only the list is new; the tracks and joint pairs are the same objects, so swapping a
-            // direction on the copy also changes the original.
-            cesta = new List<KeyValuePair<Kolej<TIdentifikator, TDelka>, Pair<Spoj<TIdentifikator>>>>(cestaPuvodni.cesta);
+            // The tracks are shared, but each joint pair is copied, so swapping a direction on the
+            // copy leaves the original as it was.
+            cesta = cestaPuvodni.cesta.ConvertAll(k => new KeyValuePair<Kolej<TIdentifikator, TDelka>, Pair<Spoj<TIdentifikator>>>(k.Key, new Pair<Spoj<TIdentifikator>>(k.Value.Prvni, k.Value.Druhy)));
             ProVlak = cestaPuvodni.ProVlak;
             PrumernaRychlost = cestaPuvodni.PrumernaRychlost;
             DelkaCesty = cestaPuvodni.DelkaCesty;
             VzdalenostPremisteni = cestaPuvodni.VzdalenostPremisteni;
-            PosledniSmer = cestaPuvodni.PosledniSmer;
+            // PosledniSmer points at the copy's own pair for the same track.
+            int i = cestaPuvodni.cesta.FindIndex(k => (object)k.Value == (object)cestaPuvodni.PosledniSmer);
+            PosledniSmer = i < 0 ? cestaPuvodni.PosledniSmer : cesta[i].Value;
         }
 
         /// <summary>
@@ -251,8 +253,8 @@ namespace SimulacniJadro
             cesta.Reverse();
             for (int i = 0; i < cesta.Count; i++)
             {
-                // Swap acts on the stored Pair itself, so clones that share these pairs are
-                // reversed as well.
+                // Swap acts on the stored Pair itself; a copy made by the copy constructor holds
+                // pairs of its own.
                 cesta[i].Value.Swap();
             }
         }

@@ -63,10 +63,10 @@ namespace SimulacniJadro
         /// <param name="vrchol"></param>
         public void PridatVrchol(Vrchol<TIdentifikator> vrchol)
         {
-            // Adding the same vertex twice makes hrany.Add throw ArgumentException, but only after
-            // the list already holds the vertex a second time.
-            vrcholy.Add(vrchol);
+            // Adding the same vertex twice makes hrany.Add throw ArgumentException before the list
+            // holds the vertex a second time.
             hrany.Add(vrchol, new List<Hrana<TIdentifikator,TOhodnoceni>>());
+            vrcholy.Add(vrchol);
         }
         /// <summary>
         /// Metoda pro odebrahí vrcholu z grafu a smazání 

@@ -26,8 +26,8 @@ namespace SimulacniJadro
         }
 
         /// <summary>
-        /// Returns null when neither end of the target track is reachable; otherwise the shorter
-        /// route, tagged with the train.
+        /// Returns null when neither end of the target track is reachable; otherwise the shortest
+        /// route that runs over the target track, tagged with the train.
         /// </summary>
         public Cesta<TIdentifikator, TOhodnoceni> NajitCestu(Graf<TIdentifikator, TOhodnoceni> graf, Vlak<TIdentifikator, TOhodnoceni> proVlak, Kolej<TIdentifikator, TOhodnoceni> odkud, Kolej<TIdentifikator, TOhodnoceni> kam)
         {
@@ -154,9 +154,9 @@ namespace SimulacniJadro
             }
 
             // najdi cestu
-            if (p1 != null && p2 != null && p1.DelkaCesty > p2.DelkaCesty) { nejkratsiCesta = p1; }
-            // The greater DelkaCesty is the one chosen here; with equal lengths neither comparison
-            // holds and the result stays null.
+            // The greater DelkaCesty is the one chosen here, since the route to the far end of the
+            // target track is the one that runs over that track; with equal lengths p1 is taken.
+            if (p1 != null && p2 != null && p1.DelkaCesty >= p2.DelkaCesty) { nejkratsiCesta = p1; }
             if (p1 != null && p2 != null && p1.DelkaCesty < p2.DelkaCesty) { nejkratsiCesta = p2; }
             if (p1 != null && p2 == null) { nejkratsiCesta = p1; }
             if (p1 == null && p2 != null) { nejkratsiCesta = p2; }

@@ -23,8 +23,7 @@ namespace SimulacniJadro
 
         protected override void ZpracovatZpravu(Zprava zprava)
         {
-            // Stays null in the Start branch when the train has restrictions but none applies
-            // today. In that case no Hold is scheduled and no reply is sent for this train.
+            // Every Start branch schedules a Hold or sends a reply for the train.
             Zprava novaZprava = null;
 
             switch (zprava.TypZpravy)
@@ -203,10 +202,10 @@ namespace SimulacniJadro
                                                     StavovyProstor<TIdentifikator, TDelka>.Instance.ObsKolejeStojicimVlakem.ZiskatCestu(omezeni.VlakyOperace[0]) };
 
                                                 // When both routes end in the same direction,
-                                                // cesty[0] must be the one with the shorter
-                                                // displacement distance, which is the route that is
-                                                // kept. A tie also swaps, so that the partner's
-                                                // route is the one kept.
+                                                // cesty[0] must be the one with the longer
+                                                // displacement distance, the front train's route,
+                                                // which is the route that is kept. A tie also swaps,
+                                                // so that the partner's route is the one kept.
                                                 if (cesty[0].PosledniSmer == cesty[1].PosledniSmer)
                                                 {
                                                     if (cesty[1].VzdalenostPremisteni >= cesty[0].VzdalenostPremisteni)
@@ -537,6 +536,16 @@ namespace SimulacniJadro
                                 {
                                     break;
                                 }
+                            }
+
+                            // No restriction applies today, so the train is handled as one without
+                            // restrictions and released at its own departure.
+                            if (!omezeniNalezeno)
+                            {
+                                novaZprava = new ZpravaTimeStamp(TypZpravy.Hold, KodZpravy.Obsluha, Adresati.ObsluhaVlaku, Adresati.ObsluhaVlaku, vlak, KonecObsluhyVlakuSOdjezdem(vlak));
+                                novaZprava.Odpoved = zprava.Odpoved;
+
+                                Hold(novaZprava);
                             }
                         }
                     }

@@ -112,16 +112,16 @@ namespace SimulacniJadro
                     // Zero or negative delays end the loop and leave the arrival unchanged.
                     if (vypocitaneZpozdeni > TimeSpan.Zero)
                     {
+                        Vlak<TIdentifikator, TDelka> zpozdenyVlak = naplanovanyVlak;
                         naplanovanyVlak.SkutecnyPrijezd = naplanovanyVlak.SkutecnyPrijezd.Value + vypocitaneZpozdeni;
-                        // Returns false without reordering while the train is still at the head,
-                        // so the key in the queue can differ from its SkutecnyPrijezd.
+                        // The queue is reordered, so the delay may move the train behind another.
                         StavovyProstor<TIdentifikator, TDelka>.Instance.Vlaky.ZmenitPrijezdVlaku(naplanovanyVlak, naplanovanyVlak.SkutecnyPrijezd.Value);
 
                         naplanovanyVlak = StavovyProstor<TIdentifikator, TDelka>.Instance.Vlaky.ZpristupnitPrijizdejiciVlak; // Ziskat novy nejblizsi vlak
 
-                        // The loop ends when the original train is again at the head; otherwise
-                        // the new head gets its own delay.
-                        if (naplanovanyVlak == nejblizsiVlak) break;
+                        // The loop ends when the original train is again at the head, or the
+                        // train just delayed stays there; otherwise the new head gets its own delay.
+                        if (naplanovanyVlak == nejblizsiVlak || naplanovanyVlak == zpozdenyVlak) break;
                     }
                     else
                     {

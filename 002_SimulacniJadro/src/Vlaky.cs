@@ -87,11 +87,11 @@ namespace SimulacniJadro
         /// </summary>
         internal bool ZmenitPrijezdVlaku(Vlak<TIdentifikator, TDelka> vlak, DateTime novyPrijezd)
         {
-            // The train at the head is not reordered and false is returned; the queue must not be
-            // empty here, since Minimum is read without a count check.
-            if (prijizdejiciVlaky.Minimum.Data == vlak) return false;
+            // The train is reordered wherever it stands, the head included; false is returned when
+            // it stays at the head. The queue must not be empty here, since Minimum is read without
+            // a count check.
             prijizdejiciVlaky.ZmenitOhodnoceniPrvku(vlak, novyPrijezd);
-            return true;
+            return prijizdejiciVlaky.Minimum.Data != vlak;
         }
 
         /// <summary>
@@ -205,9 +205,9 @@ namespace SimulacniJadro
                         int dalsiDenSimulace = DatumACas.CisloDne(pocatecniDatumCas.AddDays(1));
                         if (dalsiPlatnyDen > dalsiDenSimulace)
                         {
-                            // The shift counts from the start day because Prijezd still holds the
-                            // start date here.
-                            vlak.Prijezd = vlak.Prijezd.Value.AddDays(dalsiPlatnyDen - cisloDneSimulace);
+                            // Prijezd still holds the start date here, so the shift is one day to
+                            // the next day and then on to the valid day.
+                            vlak.Prijezd = vlak.Prijezd.Value.AddDays(1 + dalsiPlatnyDen - dalsiDenSimulace);
                         }
                         else if (dalsiPlatnyDen < dalsiDenSimulace)
                         {
@@ -260,17 +260,18 @@ namespace SimulacniJadro
                 }
             }
 
-            // maxDateTime is not reset per key, so it carries over between connected trains.
             DateTime? maxDateTime = null;
             foreach (Vlak<TIdentifikator, TDelka> spojovanyVlak in pouzitiKeSpojovani.Keys) // Najit prijezd posledniho vlaku, jehoz cast se spojuje
             {
+                // Each connected train starts from its own using trains.
+                maxDateTime = null;
                 foreach (Vlak<TIdentifikator, TDelka> pouzivajiciVlak in pouzitiKeSpojovani[spojovanyVlak])
                 {
                     if (maxDateTime != null)
                     {
-                        // The comparison keeps the smaller value, so despite the name this holds
-                        // the earliest SkutecnyPrijezd of the using trains.
-                        if (maxDateTime > pouzivajiciVlak.SkutecnyPrijezd) { maxDateTime = pouzivajiciVlak.SkutecnyPrijezd; }
+                        // The comparison keeps the larger value, the latest SkutecnyPrijezd of
+                        // the using trains.
+                        if (maxDateTime < pouzivajiciVlak.SkutecnyPrijezd) { maxDateTime = pouzivajiciVlak.SkutecnyPrijezd; }
                     }
                     else
                     {
@@ -404,10 +405,10 @@ namespace SimulacniJadro
                 // Nejblizsi nasledujici den v omezeni
                 doprovazejiciOmezeni = omezeni.Dny.FirstOrDefault(den => den > cisloDneSimulace);
                 // FirstOrDefault returns 0 when no later day exists, so 0 is treated as none.
-                if (doprovazejiciOmezeni != 0 && doprovazejiciOmezeni > cisloDneSimulace)
+                if (doprovazejiciOmezeni != 0 && doprovazejiciOmezeni > cisloDneSimulace &&
+                    (dalsiDen == cisloDneSimulace || doprovazejiciOmezeni < dalsiDen))
                 {
-                    // Only the last restriction with a later day decides dalsiDen, which need not
-                    // be the smallest.
+                    // The nearest later day of all restrictions decides dalsiDen.
                     dalsiDen = doprovazejiciOmezeni;
                 }
                 if (nejrychlejsiObsluzeniAleNePrijezd > omezeni.Dny[0])

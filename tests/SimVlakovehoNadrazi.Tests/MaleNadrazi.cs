@@ -54,7 +54,7 @@ namespace SimVlakovehoNadrazi.Tests
         /// <summary>
         /// Spustí jádro tak, jak je spouští program, a krokuje ho do konce.
         /// </summary>
-        public DiskretniSimulacniJadro<PointF, double> Spustit(IEnumerable<Vlak<PointF, double>> vlaky, NalezeniKolejeDelegat<PointF, double> nalezeni, string log, IGeneratorZpozdeni<PointF, double> generator = null, Action<AnimacniZprava<PointF, double>> priZprave = null)
+        public DiskretniSimulacniJadro<PointF, double> Spustit(IEnumerable<Vlak<PointF, double>> vlaky, NalezeniKolejeDelegat<PointF, double> nalezeni, string log, IGeneratorZpozdeni<PointF, double> generator = null, Action<AnimacniZprava<PointF, double>> priZprave = null, DateTime? zacatek = null, int maxKroku = 10000)
         {
             var seznam = new SeznamNalezeniKoleje<PointF, double>();
             seznam.Registrace("test", nalezeni);
@@ -70,7 +70,7 @@ namespace SimVlakovehoNadrazi.Tests
             }, seznam);
             dsj.ParametrySpusteni = new ParametrySpusteni<PointF, double>
             {
-                DatumCasZacatek = Den.AddHours(7),
+                DatumCasZacatek = zacatek ?? Den.AddHours(7),
                 DatumCasUkonceni = Den.AddHours(10),
                 Infrastruktura = Infrastruktura,
                 SeznamVlaku = vlaky,
@@ -80,7 +80,7 @@ namespace SimVlakovehoNadrazi.Tests
                 GeneratorZpozdeni = generator
             };
             int kroky = 0;
-            while (!dsj.Konec && kroky++ < 10000)
+            while (!dsj.Konec && kroky++ < maxKroku)
             {
                 dsj.KrokDSJ();
             }
