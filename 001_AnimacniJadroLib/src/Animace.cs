@@ -79,11 +79,11 @@ namespace AnimacniJadroLib
             }
 
             //vypocet koleji
-            for (int i = indexPocKoleje; i < indexKoleje.Length; i++)
+            for (int i = 0; i < indexKoleje.Length; i++)
             {
-                // Each point is walked from the first track of the route, so poloha must still
-                // hold the distance from the route start before this loop runs.
-                indexKoleje[i] = 0;
+                // Each point is walked from the starting track, so poloha must still hold the
+                // distance from that track's start before this loop runs.
+                indexKoleje[i] = indexPocKoleje;
                 while (true)
                 {
                     KolejView kol = trasa.VratKolej(indexKoleje[i]);
@@ -509,12 +509,12 @@ namespace AnimacniJadroLib
         }
         public double KolikChybiKeKonci()
         {
-            // Sums stop-limited lengths from the front's track to the route end, minus the front
-            // distance.
+            // Sums the lengths from the front's track to the route end, the last one limited by
+            // its stop point, minus the front distance.
             double delkaDoX = 0;
             for (int x = indexKoleje[0]; x < trasa.Pocet; x++)
             {
-                if (trasa.VratKolej(x).BodZastaveniOdkudKam > 0)
+                if (x == trasa.Pocet - 1 && trasa.VratKolej(x).BodZastaveniOdkudKam > 0)
                     delkaDoX += trasa.VratKolej(x).BodZastaveniOdkudKam;
                 else
                     delkaDoX += trasa.VratKolej(x).Delka;

@@ -59,7 +59,7 @@ namespace AnimacniJadroLib
             if (RozhraniAnimace.ZobrazovatAnimace == false)
             {
                 Thread.Sleep(5);
-                while (isPauza)
+                while (isPauza && !zastavit)
                 {
                     Thread.Sleep(500);
                 }
@@ -90,7 +90,7 @@ namespace AnimacniJadroLib
                         return;
                     // About 50 ms per frame; pause is checked only between frames.
                     Thread.Sleep(50);
-                    while (isPauza)
+                    while (isPauza && !zastavit)
                     {
                         Thread.Sleep(500);
                     }

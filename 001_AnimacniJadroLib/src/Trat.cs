@@ -136,11 +136,11 @@ namespace AnimacniJadroLib
         private void konrolaSmeruPridaneKoleje(KolejView kolej)
         {
             GeometFce geo = new GeometFce();
-            // If the first check appends the track, the second compares against that track and can
-            // append it again reversed.
+            // A track joining the current end forwards is appended as it is, one joining it
+            // backwards is appended reversed.
             if (geo.JeBodTotozny(seznamKoleji[seznamKoleji.Count - 1].Kam.Identifikator, kolej.Odkud.Identifikator))
                 seznamKoleji.Add(kolej);
-            if (geo.JeBodTotozny(seznamKoleji[seznamKoleji.Count - 1].Kam.Identifikator, kolej.Kam.Identifikator))
+            else if (geo.JeBodTotozny(seznamKoleji[seznamKoleji.Count - 1].Kam.Identifikator, kolej.Kam.Identifikator))
             {
                 KolejView kol = new KolejView(kolej.Kam, kolej.Odkud);
                 kol.BodZastaveniOdkudKam = kolej.BodZastaveniKamOdkud;

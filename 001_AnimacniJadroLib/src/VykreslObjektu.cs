@@ -216,7 +216,8 @@ namespace AnimacniJadroLib
 
             g.FillPolygon(brushNadrazi, nast.ToArray());
             // Font size follows zoom, 4 pt at 100 %. A zoom of 0 makes the size 0.
-            g.DrawString(nastupiste.Nazev,  new Font(FontFamily.GenericSerif, 4*zoom), brushTextuNast, bod);
+            using (Font font = new Font(FontFamily.GenericSerif, 4*zoom))
+                g.DrawString(nastupiste.Nazev, font, brushTextuNast, bod);
         }
 
         /// <summary>
@@ -237,6 +238,7 @@ namespace AnimacniJadroLib
                 }
 
                 g.FillPolygon(brushA, poleBodu);
+                brushA.Dispose();
 
             }
         }

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Xunit;
 
 namespace SimVlakovehoNadrazi.Tests
@@ -65,6 +66,27 @@ namespace SimVlakovehoNadrazi.Tests
             Assert.True(precislovano && odjelo);
             Assert.Equal(n.Zpravy, vypsane);
             Assert.False(zz.DorucitZpravu(new AnimacniZprava<PointF, double>(KodyAnimZprav.PrijezdVlaku, osobni)));
+        }
+
+        [Fact]
+        public void ZastaveniUkonciKrokAnimaceIVPauze()
+        {
+            var dsj = new MaleNadrazi().Spustit(new Vlak<PointF, double>[0], (v, k) => k, "", maxKroku: 0);
+            Graphics platno = Platno();
+            RozhraniAnimace.vypisVlakuVSystemu = (v, cas) => { };
+            var aj = new AnimacniJadro(() => platno, cas => { });
+            aj.PredatDSJ(dsj);
+            aj.ZpustitAnimaci();
+            aj.PozastavitAnimaci();
+            var krok = new Thread(() => aj.KrokAnimacnihoJadra(TimeSpan.FromMinutes(1))) { IsBackground = true };
+            krok.Start();
+            Thread.Sleep(200);
+
+            aj.ZastavitAnimaci();
+            bool skoncil = krok.Join(2000);
+            aj.ZpustitAnimaci();
+
+            Assert.True(skoncil);
         }
 
         [Fact]
