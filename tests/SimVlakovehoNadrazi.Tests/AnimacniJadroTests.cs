@@ -17,13 +17,17 @@ namespace SimVlakovehoNadrazi.Tests
             return new Vlak<PointF, double>(cislo, delka, prijezd, odjezd, prijezd == null ? null : n.Vjezd, n.Kolej1, odjezd == null ? null : n.Odjezd) { Druh = druh };
         }
 
+        // Held in a field: a Graphics does not keep its Bitmap alive, and under Mono drawing on a
+        // collected Bitmap crashes the test host.
+        static readonly Bitmap obrazPlatna = new Bitmap(1200, 100);
+
         static Graphics Platno()
         {
             RozhraniAnimace.ProcentniZobrazeni = 100;
             RozhraniAnimace.ZobrazovatAnimace = true;
             RozhraniAnimace.obnoveniOblasti = r => { };
             SpravceAnimaci.GetInstanci().Reset();
-            return Graphics.FromImage(new Bitmap(1200, 100));
+            return Graphics.FromImage(obrazPlatna);
         }
 
         [Fact]
