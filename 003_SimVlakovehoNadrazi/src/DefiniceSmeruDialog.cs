@@ -429,6 +429,8 @@ namespace SimVlakovehoNadrazi
 
         private void listBoxCilovaKolej_SelectedIndexChanged(object sender, EventArgs e)
         {
+            // A target cleared by another list's handler leaves the other selections as they are.
+            if (listBoxCilovaKolej.SelectedIndex < 0) return;
             if (listBoxCilovaKolej.SelectedIndex >= 0 && listBoxCilovaKolej.SelectedIndex < listBoxPocatecniKolej.Items.Count)
             {
                 listBoxPocatecniKolej.SelectedIndex = listBoxCilovaKolej.SelectedIndex;

@@ -248,11 +248,11 @@ namespace SimVlakovehoNadrazi
                     //vrácený tak začíná kolej
                     seznamBodu.Add(bod);
                 
-                    // The offset is measured in unzoomed units (bod) but applied against e.X and
-                    // e.Y, which are zoomed pixels. MouseDown converts the snapped point with
+                    // As in MouseDown, the snapped point is converted to zoomed pixels with
                     // vratNovyBodVykresl before it shifts p1.
-                    p1.X += (int)bod.X - e.X;
-                    p1.Y += (int)bod.Y - e.Y;
+                    PointF nBod = vratNovyBodVykresl(bod);
+                    p1.X += (int)nBod.X - e.X;
+                    p1.Y += (int)nBod.Y - e.Y;
                     p2 = p1;
                 }
                 else
@@ -305,6 +305,9 @@ namespace SimVlakovehoNadrazi
                 }
             }
 
+            // Only the left button collects points, and everything below works on them.
+            if (e.Button != MouseButtons.Left) return;
+
            //uložení koleje
             if (volba == VyberVolby.kolej)
             {
@@ -355,7 +358,8 @@ namespace SimVlakovehoNadrazi
                             body[i] = vratNovyBodVykresl(seznamBodu[i]);
                         }
 
-                        this.pictureBox.CreateGraphics().FillPolygon(barvaNast, body);
+                        using (Graphics grafika = this.pictureBox.CreateGraphics())
+                            grafika.FillPolygon(barvaNast, body);
                     }
                 }
 
@@ -562,25 +566,28 @@ namespace SimVlakovehoNadrazi
                     grafika.DrawLine(peroKoleje, vratNovyBodVykresl(seznamBodu[i - 1]),
                         vratNovyBodVykresl(seznamBodu[i]));
                 }
+                grafika.Dispose();
             }
         }
 
         //smaže plochu
         private void smazPlochu()
         {
-            SolidBrush brushBi = new SolidBrush(Color.White);
-            this.pictureBox.CreateGraphics().FillRectangle(brushBi, 0, 0, pictureBox.Width, pictureBox.Height);
+            using (SolidBrush brushBi = new SolidBrush(Color.White))
+            using (Graphics grafika = this.pictureBox.CreateGraphics())
+                grafika.FillRectangle(brushBi, 0, 0, pictureBox.Width, pictureBox.Height);
         }
 
         //vykreslí infrastructuru
         public void vykresleniOblasti()
         {
-            infrasturturaView.VykresleniOblasti(pictureBox.CreateGraphics(), true);
+            using (Graphics grafika = pictureBox.CreateGraphics())
+                infrasturturaView.VykresleniOblasti(grafika, true);
         }
 
         public void VymazaniPlochy()
         {
-            this.pictureBox.CreateGraphics().FillRectangle(new SolidBrush(Color.White), new Rectangle(0, 0, pictureBox.Width, pictureBox.Height));
+            smazPlochu();
             vykresleniOblasti();
         }
 
@@ -732,10 +739,12 @@ namespace SimVlakovehoNadrazi
         {
             if (openFileDialog.ShowDialog() == DialogResult.OK)
             {
+                imgPodklad?.Dispose();
                 imgPodklad = Image.FromFile(openFileDialog.FileName);
                 Graphics g = pictureBox.CreateGraphics();
                 g.DrawImage(imgPodklad, 0, 0);
                 infrasturturaView.VykresleniOblasti(g, true);
+                g.Dispose();
              }
         }
 

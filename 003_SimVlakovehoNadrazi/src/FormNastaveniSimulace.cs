@@ -166,13 +166,18 @@ namespace SimVlakovehoNadrazi {
 
 		/// <summary>
 		/// Formats the length as "[d d ]hh:mm". For example, from 8:05 on day 1 to 10:30 on day 2
-		/// the result is "Doba simulace: 1 d 02:25". When end is before start the parts are
-		/// negative, so "0" is still prefixed to values such as -3.
+		/// the result is "Doba simulace: 1 d 02:25". When end is before start the length is shown
+		/// with a minus sign, e.g. "Doba simulace: -1 d 02:25".
 		/// </summary>
 		private void SpocitejDobuSimulace(DateTime pocatek, DateTime konec){
 			TimeSpan dobaSimulace = new TimeSpan();
 			dobaSimulace = konec - pocatek;
 			String retezec = "Doba simulace: ";
+			if (dobaSimulace < TimeSpan.Zero)
+			{
+				retezec += "-";
+				dobaSimulace = dobaSimulace.Negate();
+			}
 			// The days part is shown only when it is positive; a run under 24 h shows just hh:mm.
 			if (dobaSimulace.Days > 0)
 				retezec += dobaSimulace.Days + " d ";

@@ -340,9 +340,9 @@ namespace SimVlakovehoNadrazi
                     break;
                 case KodyAnimZprav.OdjezdVlaku:
                     vlak = zprava.Vlaky[0];
-                    // A train is marked late when the actual arrival exceeds the planned arrival
-                    // by more than the configured delay, for both arrival and departure messages.
-                    if(vlak.SkutecnyPrijezd - vlak.Prijezd > RozhraniAnimace.dobaZpozdeni)
+                    // A departing train is marked late when the actual departure exceeds the
+                    // planned departure by more than the configured delay.
+                    if(vlak.SkutecnyOdjezd - vlak.Odjezd > RozhraniAnimace.dobaZpozdeni)
                         VlozNadpis(vlak.Druh + " " + vlak.CisloVlaku + " " + vlak.Nazev + "\t\t" + aktCasSim.ToLongTimeString() + "\t\tZpožděn");
                     else
                         VlozNadpis(vlak.Druh + " " + vlak.CisloVlaku + " " + vlak.Nazev + "\t\t" + aktCasSim.ToLongTimeString());

@@ -51,10 +51,10 @@ namespace SimVlakovehoNadrazi
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
             base.OnFormClosing(e);
-            // Every close is refused unless it comes from OK with a track selected, so the dialog
-            // cannot be left without a choice.
-            e.Cancel = true;
-            if (DialogResult == DialogResult.OK)
+            // While there is a track to choose, every close is refused unless it comes from OK
+            // with a track selected; with an empty list the dialog closes without a track.
+            e.Cancel = listBoxNovaKolej.Items.Count > 0;
+            if (e.Cancel && DialogResult == DialogResult.OK)
             {
                 if (listBoxNovaKolej.SelectedItem == null)
                 {
@@ -67,8 +67,8 @@ namespace SimVlakovehoNadrazi
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
             base.OnFormClosed(e);
-            // This runs only after a close that was not cancelled, which needs a selection, so
-            // Kolej holds the chosen track.
+            // This runs only after a close that was not cancelled, so Kolej holds the chosen
+            // track, or null when there was none to choose.
             Kolej = (Kolej<PointD,NumD>)listBoxNovaKolej.SelectedItem;
         }
 

@@ -104,7 +104,7 @@ namespace SimVlakovehoNadrazi
         /// <returns>uspesnost inicializace simulace</returns>
         private bool InicializeceSimulace(NovyGraphics g) {
 
-            // Both checks run before any core object is created, so a failed start leaves asj and
+            // All checks run before any core object is created, so a failed start leaves asj and
             // dsj as they were.
             if (InfrastrukturaView.GetInfrastrukturuView().IsEmpty())
             {
@@ -112,8 +112,21 @@ namespace SimVlakovehoNadrazi
                 return false;
             }
 
-            if (!(new FileInfo(Settings.Default.SouborSVlaky)).Exists) {
+            if (String.IsNullOrEmpty(Settings.Default.SouborSVlaky) || !(new FileInfo(Settings.Default.SouborSVlaky)).Exists) {
                 MessageBox.Show("Neexistuje nebo neni přiřazen soubor s vlaky", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
+            }
+
+            // The trains are read before the cores too, so a file that cannot be read stops the
+            // start here.
+            IEnumerable<Vlak<PointF, double>> vlaky;
+            try
+            {
+                vlaky = NacistVlaky(Settings.Default.SouborSVlaky, InfrastrukturaView.GetInfrastrukturuView());
+            }
+            catch (Exception e)
+            {
+                MessageBox.Show("Soubor s vlaky nelze načíst: " + e.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
                 
@@ -139,7 +152,7 @@ namespace SimVlakovehoNadrazi
             parametrySpusteni.DatumCasZacatek = Settings.Default.PocatekSimulace;
             parametrySpusteni.DatumCasUkonceni = Settings.Default.KonecSimulace;
             parametrySpusteni.Infrastruktura = InfrastrukturaView.GetInfrastrukturuView();
-            parametrySpusteni.SeznamVlaku = NacistVlaky(Settings.Default.SouborSVlaky, InfrastrukturaView.GetInfrastrukturuView());
+            parametrySpusteni.SeznamVlaku = vlaky;
             parametrySpusteni.NalezeniKoleje = "rucne";
             parametrySpusteni.Animace = Settings.Default.SimulaceSVypisem;
             parametrySpusteni.CasProPostaveniCesty = Settings.Default.DobaPostaveniCesty;
@@ -206,13 +219,14 @@ namespace SimVlakovehoNadrazi
         /// <param name="g">abstrakce na jadro pro kresleni</param>
         public void ZapnoutSimulaci(NovyGraphics g)
         {
-            // beziAnimace is set true only inside the background thread, so a second click just
-            // after starting can still pass this check.
+            // beziAnimace is set true before the loop thread starts, so a second click just after
+            // starting is refused here.
             if (beziAnimace)
             {
                 MessageBox.Show("Simulace už běží.", "Info", MessageBoxButtons.OK, MessageBoxIcon.Information);
             } else if (InicializeceSimulace(g)) {
                 this.asj.ZpustitAnimaci();
+                this.beziAnimace = true;
                 vlakno = new Thread(new ThreadStart(this.PustitDSJ));
                 vlakno.IsBackground = true;
                 vlakno.Start();
@@ -224,9 +238,9 @@ namespace SimVlakovehoNadrazi
         /// </summary>
         public void ZapnoutJedenKrok(NovyGraphics g)
         {
-            // A step already running is not started again, because the same simulation core would
-            // be stepped from two threads.
-            if (beziKrokAnimace) return;
+            // A step already running, or a running simulation, is not stepped again, because the
+            // same simulation core would be stepped from two threads.
+            if (beziKrokAnimace || beziAnimace) return;
 
             // After the first step the cores already exist and are reused; only the first step
             // runs initialisation.
@@ -249,8 +263,7 @@ namespace SimVlakovehoNadrazi
         private void PustitDSJ()
         {
             FormHlavni.GetFormHlavni().StatusBarVypisStavu("simulace spuštěna");
-            // The flag is set on the worker thread, so the UI thread can see false for a short
-            // time after the start.
+            // The flag is already set by ZapnoutSimulaci before this thread starts.
             this.beziAnimace = true;
             while (!dsj.Konec)
             {
@@ -261,6 +274,8 @@ namespace SimVlakovehoNadrazi
                 catch (Exception e)
                 {
                     MessageBox.Show(e.Message, "Info", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    // A failed step ends the run, which is then reset as at its end.
+                    dsj.Stop();
                 }
             }
             FormHlavni.GetFormHlavni().StatusBarVypisStavu("simulace ukončena");
@@ -277,8 +292,8 @@ namespace SimVlakovehoNadrazi
         {
             try
             {
-                // beziKrokAnimace stays true if KrokDSJ throws, because the reset below is
-                // skipped; further steps are then ignored.
+                // A step that throws clears beziKrokAnimace in the catch, so further steps can
+                // run.
                 this.beziKrokAnimace = true;
                 FormHlavni.GetFormHlavni().StatusBarVypisStavu("simulace spuštěna po kroku");
                 this.sputenKrokAnimace = true;
@@ -290,6 +305,7 @@ namespace SimVlakovehoNadrazi
             }
             catch (Exception e)
             {
+                this.beziKrokAnimace = false;
                 MessageBox.Show(e.Message, "Chyba", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
