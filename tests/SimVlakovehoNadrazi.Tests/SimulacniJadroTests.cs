@@ -93,7 +93,7 @@ namespace SimVlakovehoNadrazi.Tests
         }
 
         [Fact]
-        public void ZpozdenyVlakSePrerariADalsiVlakDostaneZpozdeniJednou()
+        public void ZpozdenyVlakSePreradiADalsiVlakDostaneZpozdeniJednou()
         {
             var n = new MaleNadrazi();
             var prvni = n.Vlak("101", 0, 25, n.Kolej1);
