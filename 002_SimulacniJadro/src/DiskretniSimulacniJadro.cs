@@ -360,7 +360,8 @@ namespace SimulacniJadro
                     // Time jumps straight to the earliest stamp, but not past the end time, where
                     // nothing more is dispatched; the queue is assumed to hold only time-stamped
                     // messages, since a plain message here would fail the cast.
-                    StavovyProstor<TIdentifikator, TDelka>.Instance.SimulacniCas = (centralniPosta.ZpristupnitZpravu as ZpravaTimeStamp).CasoveRazitko > casUkonceni ? casUkonceni : (centralniPosta.ZpristupnitZpravu as ZpravaTimeStamp).CasoveRazitko;
+                    DateTime razitko = (centralniPosta.ZpristupnitZpravu as ZpravaTimeStamp).CasoveRazitko;
+                    StavovyProstor<TIdentifikator, TDelka>.Instance.SimulacniCas = razitko > casUkonceni ? casUkonceni : razitko;
                     StavovyProstor<TIdentifikator, TDelka>.Instance.Log.NovySimulacniCas(SimulacniCas);
                 }
 
