@@ -62,7 +62,7 @@ namespace AnimacniJadroLib
             // with all of its tracks.
             if (kolej.PrislusnostKVyhybce != null)
             {
-                OdbratVyhybku(kolej.PrislusnostKVyhybce);
+                OdebratVyhybku(kolej.PrislusnostKVyhybce);
             }
             else
             {

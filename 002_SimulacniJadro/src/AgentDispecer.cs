@@ -16,7 +16,7 @@ namespace SimulacniJadro
             : base(id, centralniPosta)
         {
             this.manazer = new ManazerDispecer<TIdentifikator, TDelka>(Adresati.ManazerDispecer, this.seznamKomponentu);
-            this.manazer.CelntralniPosta = centralniPosta;
+            this.manazer.CentralniPosta = centralniPosta;
 
             NalezeniKoleje<TIdentifikator, TDelka> nalezeniKoleje = new NalezeniKoleje<TIdentifikator, TDelka>(Adresati.NalezeniKoleje, seznamNalezeniKoleje);
             // Results from track finding go back through the manager, not straight to the central

@@ -9,12 +9,12 @@ namespace SimulacniJadro
             // The manager is given this agent's component list, so the components registered below
             // can be reached through it.
             manazer = new ManazerObsluha<TIdentifikator,TDelka>(Adresati.ManazerObsuha, seznamKomponentu);
-            manazer.CelntralniPosta = centralniPosta;
+            manazer.CentralniPosta = centralniPosta;
             # region komponenty
             KomponentAdresat<TIdentifikator,TDelka> obsluhaVlaku = new ObsluhaVlaku<TIdentifikator,TDelka>(Adresati.ObsluhaVlaku);
             // The component sends replies to its manager through ManazerPosta and sends everything
             // else through the central post.
-            obsluhaVlaku.CelntralniPosta = centralniPosta; obsluhaVlaku.ManazerPosta = new ZpracovaniZpravyDelegat(manazer.PrijmoutZpravu);
+            obsluhaVlaku.CentralniPosta = centralniPosta; obsluhaVlaku.ManazerPosta = new ZpracovaniZpravyDelegat(manazer.PrijmoutZpravu);
             seznamKomponentu.RegistraceKomponentu(obsluhaVlaku.Id, obsluhaVlaku, new ZpracovaniZpravyDelegat(obsluhaVlaku.PrijmoutZpravu));
             # endregion komponenty           
         }

@@ -12,9 +12,9 @@ namespace SimulacniJadro
             // The manager shares the component list from the base Agent, so components registered
             // below are visible to it.
             manazer = new ManazerOkoli<TIdentifikator,TDelka>(Adresati.ManazerOkoli,seznamKomponentu);
-            manazer.CelntralniPosta = centralniPosta;
+            manazer.CentralniPosta = centralniPosta;
             KomponentAdresat<TIdentifikator,TDelka> komponenta = new PlanovacPrijezdu<TIdentifikator, TDelka>(Adresati.PlanovacPrijezdu);
-            komponenta.CelntralniPosta = centralniPosta;
+            komponenta.CentralniPosta = centralniPosta;
             // Messages from the arrival planner to its manager go directly to the manager's
             // PrijmoutZpravu. Messages to other addressees go through centralniPosta.
             komponenta.ManazerPosta = new ZpracovaniZpravyDelegat(manazer.PrijmoutZpravu);

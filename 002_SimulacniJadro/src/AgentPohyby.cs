@@ -13,13 +13,13 @@ namespace SimulacniJadro
         {
             manazer = new ManazerPohyby<TIdentifikator, TDelka>(Adresati.ManazerPohyby, seznamKomponentu);
 
-            manazer.CelntralniPosta = centralniPosta;
+            manazer.CentralniPosta = centralniPosta;
             
 
             // Premistovani needs both posts: Hold goes to the central post, the finished result
             // back to the manager.
             Komponent<TIdentifikator, TDelka> k = new Premistovani<TIdentifikator, TDelka>(Adresati.Premistovani);
-            (k as Premistovani<TIdentifikator, TDelka>).CelntralniPosta = centralniPosta;
+            (k as Premistovani<TIdentifikator, TDelka>).CentralniPosta = centralniPosta;
             (k as Premistovani<TIdentifikator, TDelka>).ManazerPosta = manazer.PrijmoutZpravu;
             seznamKomponentu.RegistraceKomponentu(k.Id, k, k.PrijmoutZpravu);
         }

@@ -17,7 +17,7 @@ namespace SimulacniJadro
             // manager's PrijmoutZpravu.
             manazer = new ManazerSpravaKolejiste<TIdentifikator, TDelka>(Adresati.ManazerSpravaKolejiste, seznamKomponentu);
 
-            manazer.CelntralniPosta = centralniPosta;
+            manazer.CentralniPosta = centralniPosta;
             
 
             Komponent<TIdentifikator, TDelka> k = new UrceniKoleje<TIdentifikator, TDelka>(Adresati.UrceniKoleje);
@@ -31,7 +31,7 @@ namespace SimulacniJadro
             // Route building also gets the central post, so it can send messages outside this
             // agent.
             k = new VystavbaCesty<TIdentifikator, TDelka>(Adresati.VystavbaCesty);
-            (k as VystavbaCesty<TIdentifikator, TDelka>).CelntralniPosta = centralniPosta;
+            (k as VystavbaCesty<TIdentifikator, TDelka>).CentralniPosta = centralniPosta;
             (k as VystavbaCesty<TIdentifikator, TDelka>).ManazerPosta = manazer.PrijmoutZpravu;
             seznamKomponentu.RegistraceKomponentu(k.Id, k, k.PrijmoutZpravu);
         }

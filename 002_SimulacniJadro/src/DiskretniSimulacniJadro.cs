@@ -58,7 +58,7 @@ namespace SimulacniJadro
         /// <summary>
         /// Data pro rozhodování o nalezení koleje pro dispečera.
         /// </summary>
-        IDataProRozhodovani<TIdentifikator, TDelka> ce;
+        IDataProRozhodovani<TIdentifikator, TDelka> dataProRozhodovani;
 
         /// <summary>
         /// Logická kopie infrastruktury použitá v simulaci.
@@ -118,7 +118,7 @@ namespace SimulacniJadro
         /// <summary>
         /// Data, která se poskytnou pro rozhodování o nalezení kolejí pro dispečera.
         /// </summary>
-        public IDataProRozhodovani<TIdentifikator, TDelka> DataProRozhodovani { get => ce; private set => ce = value; }
+        public IDataProRozhodovani<TIdentifikator, TDelka> DataProRozhodovani { get => dataProRozhodovani; private set => dataProRozhodovani = value; }
 
         /// <summary>
         /// Konstruktor simulačního jádra.
@@ -197,7 +197,7 @@ namespace SimulacniJadro
             }
             Konec = false;
 
-            StavovyProstor<TIdentifikator, TDelka>.Instance.Log.ZpsatParametrySimulace(parametrySpusteni);
+            StavovyProstor<TIdentifikator, TDelka>.Instance.Log.ZapsatParametrySimulace(parametrySpusteni);
 
             // Infrastructure and trains are reset before the mailbox is cleared and agents are
             // rebuilt, so agents created in Inicializace see the starting state.

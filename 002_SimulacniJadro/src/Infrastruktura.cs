@@ -44,7 +44,7 @@ namespace SimulacniJadro
             {
                 graf.PridatVrchol(kolej.Kam);
             }
-            // Each track adds two edges. OdebratKolej and OdbratVyhybku remove the same pair
+            // Each track adds two edges. OdebratKolej and OdebratVyhybku remove the same pair
             // together.
             graf.PridatHranu(kolej.hranaA);
             graf.PridatHranu(kolej.hranaB);
@@ -105,7 +105,7 @@ namespace SimulacniJadro
             }
         }
 
-        public Vyhybka<TIdentifikator, TDelka> OdbratVyhybku(Vyhybka<TIdentifikator, TDelka> vyhybka)
+        public Vyhybka<TIdentifikator, TDelka> OdebratVyhybku(Vyhybka<TIdentifikator, TDelka> vyhybka)
         {
             if (vyhybka == null)
             {
@@ -284,7 +284,7 @@ namespace SimulacniJadro
                 v.Obsazena = false;
                 v.Rezervovana = null;
             }
-            Cesta<TIdentifikator, TDelka> cx;
+            Cesta<TIdentifikator, TDelka> cesta;
             Kolej<TIdentifikator,TDelka> k1;
             // The true argument turns off the track capacity test, so a direction's route is found
             // from the layout alone. Occupancy and reservations are also cleared above, before
@@ -294,19 +294,19 @@ namespace SimulacniJadro
             {                
                 // No train is passed, since a direction's route belongs to the layout and not to
                 // any one train.
-                cx = nc.NajitCestu(graf, null, sm.Key1, sm.Key2);
+                cesta = nc.NajitCestu(graf, null, sm.Key1, sm.Key2);
                 // The distance and the average speed are both set on the route before
                 // DobaPremisteni is read from it.
-                cx.VzdalenostPremisteni = cx.DelkaCesty;
-                cx.PrumernaRychlost = sm.Value.PrumernaRychlost;
+                cesta.VzdalenostPremisteni = cesta.DelkaCesty;
+                cesta.PrumernaRychlost = sm.Value.PrumernaRychlost;
 
-                sm.Value.DobaPremisteni = cx.DobaPremisteni;
+                sm.Value.DobaPremisteni = cesta.DobaPremisteni;
 
-                k1 = cx.PrvniKolej;
-                sm.Value.OdkudSmer = cx.PosledniSmer;
+                k1 = cesta.PrvniKolej;
+                sm.Value.OdkudSmer = cesta.PosledniSmer;
 
-                k1 = cx.PosledniKolej;
-                sm.Value.KamSmer = cx.PosledniSmer;
+                k1 = cesta.PosledniKolej;
+                sm.Value.KamSmer = cesta.PosledniSmer;
 
                 k1=null;
 
@@ -323,7 +323,7 @@ namespace SimulacniJadro
                 }
                 if (k1!=null)
                 {
-                    if (cx.Koleje.ToList().Contains(k1))
+                    if (cesta.Koleje.ToList().Contains(k1))
                     {
                         sm.Value.PresCo = k1;
                     }

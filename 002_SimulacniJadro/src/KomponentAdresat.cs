@@ -33,7 +33,7 @@ namespace SimulacniJadro
         /// Reading an unset post throws, so wiring mistakes surface on first use instead of as a
         /// silent drop.
         /// </summary>
-        public ZpracovaniZpravyDelegat CelntralniPosta
+        public ZpracovaniZpravyDelegat CentralniPosta
         {
             protected get
             {
@@ -71,7 +71,7 @@ namespace SimulacniJadro
         public KomponentAdresat(Adresati id)
             : base(id)
         {
-            CelntralniPosta = null;
+            CentralniPosta = null;
             ManazerPosta = null;
             postovniSchranka.VypisLogPrijem = Prijem;
             postovniSchranka.VypisLogVyber = Vyber;
@@ -86,7 +86,7 @@ namespace SimulacniJadro
             {
                 throw new ArgumentException("Typ zprávy není 'TypZpravy.Notice'.");
             }
-            CelntralniPosta(zprava);
+            CentralniPosta(zprava);
         }
 
         public override void PrijmoutZpravu(Zprava zprava)

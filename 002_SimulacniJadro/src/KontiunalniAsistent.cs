@@ -16,7 +16,7 @@ namespace SimulacniJadro
             {
                 throw new ArgumentException("Typ zprávy není 'TypZpravy.Finish'.");
             }
-            CelntralniPosta(zprava);
+            CentralniPosta(zprava);
         }
 
         public void Hold(Zprava zprava)
@@ -25,7 +25,7 @@ namespace SimulacniJadro
             {
                 throw new ArgumentException("Typ zprávy není 'TypZpravy.Hold'.");
             }
-            CelntralniPosta(zprava);
+            CentralniPosta(zprava);
         }
     }
 }

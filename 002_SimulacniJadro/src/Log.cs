@@ -31,7 +31,7 @@ namespace SimulacniJadro
         /// <summary>
         /// Urcuje zda byl zapis do deniku s pripadnou chybou nebo bez pri ukonceni.
         /// </summary>
-        bool da;
+        bool ukoncenZapis;
         #endregion
 
         #region getter, setter
@@ -39,7 +39,7 @@ namespace SimulacniJadro
         /// <summary>
         /// urcuje zda byl ukoncen zapis do deniknu s, pripadnou, chybou nebo bez.
         /// </summary>
-        public bool UkoncenZapis { get { return this.da;} private set {this.da = value; }  } 
+        public bool UkoncenZapis { get { return this.ukoncenZapis;} private set {this.ukoncenZapis = value; }  } 
         #endregion
 
         #region konstruktory
@@ -455,9 +455,9 @@ namespace SimulacniJadro
                                     }
                                     else {
                                         xmlTextWriter.WriteStartElement("odjezdovakolej");
-                                        // OdjedovaKolej must be set for a departure request, as
+                                        // OdjezdovaKolej must be set for a departure request, as
                                         // must PridelenaKolej below.
-                                        xmlTextWriter.WriteString((logData.Data as Vlak<TIdentifikator,TDelka>).OdjedovaKolej.Oznaceni);
+                                        xmlTextWriter.WriteString((logData.Data as Vlak<TIdentifikator,TDelka>).OdjezdovaKolej.Oznaceni);
                                     }
                                     xmlTextWriter.WriteEndElement();
                                     xmlTextWriter.WriteStartElement("pridelenakolej");
@@ -478,8 +478,8 @@ namespace SimulacniJadro
                                     // The null check is needed: without it, a train with no
                                     // departure track and a route with a null PosledniKolej would
                                     // match and be logged as a departure.
-                                    if ((logData.Data as Cesta<TIdentifikator,TDelka>).ProVlak.OdjedovaKolej != null
-                                        && (logData.Data as Cesta<TIdentifikator,TDelka>).ProVlak.OdjedovaKolej == (logData.Data as Cesta<TIdentifikator,TDelka>).PosledniKolej)
+                                    if ((logData.Data as Cesta<TIdentifikator,TDelka>).ProVlak.OdjezdovaKolej != null
+                                        && (logData.Data as Cesta<TIdentifikator,TDelka>).ProVlak.OdjezdovaKolej == (logData.Data as Cesta<TIdentifikator,TDelka>).PosledniKolej)
                                     {
                                         jedeNaPrijezd = false;
                                     }
@@ -584,7 +584,7 @@ namespace SimulacniJadro
                                 if (logData.Prijemce == Adresati.ManazerPohyby && logData.OperaceSeZpravou == OperaceSeZpravou.Vyber)
                                 {
                                     bool jedeNaPrijezd = true;
-                                    if ((logData.Data as Cesta<TIdentifikator,TDelka>).ProVlak.OdjedovaKolej != null && (logData.Data as Cesta<TIdentifikator,TDelka>).ProVlak.OdjedovaKolej == (logData.Data as Cesta<TIdentifikator,TDelka>).PosledniKolej)
+                                    if ((logData.Data as Cesta<TIdentifikator,TDelka>).ProVlak.OdjezdovaKolej != null && (logData.Data as Cesta<TIdentifikator,TDelka>).ProVlak.OdjezdovaKolej == (logData.Data as Cesta<TIdentifikator,TDelka>).PosledniKolej)
                                     {
                                         jedeNaPrijezd = false;
                                     }
@@ -683,7 +683,7 @@ namespace SimulacniJadro
         /// because it describes the run rather than an event at a moment in simulation time. It is
         /// meant to be called right after ZacitZapis.
         /// </summary>
-        public void ZpsatParametrySimulace(ParametrySpusteni<TIdentifikator,TDelka> parametrySpusteni)
+        public void ZapsatParametrySimulace(ParametrySpusteni<TIdentifikator,TDelka> parametrySpusteni)
         {
             if (xmlTextWriter != null && !UkoncenZapis)
             {

@@ -48,7 +48,7 @@ namespace SimulacniJadro
                 throw new ArgumentException("Typ zprávy není 'TypZpravy.Request'.");
             }
 
-            CelntralniPosta(zprava);
+            CentralniPosta(zprava);
         }
 
         /// <summary>
@@ -65,7 +65,7 @@ namespace SimulacniJadro
                 throw new ArgumentException("Typ zprávy není 'TypZpravy.Response'.");
             }
 
-            CelntralniPosta(zprava);
+            CentralniPosta(zprava);
         }
 
         /// <summary>

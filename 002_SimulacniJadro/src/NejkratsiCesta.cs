@@ -33,8 +33,8 @@ namespace SimulacniJadro
         {
             Cesta<TIdentifikator, TOhodnoceni> nejkratsiCesta = null;
 
-            Dictionary<Vrchol<TIdentifikator>, Double> dS = new Dictionary<Vrchol<TIdentifikator>, Double>(graf.PocetVrcholu);
-            Dictionary<Vrchol<TIdentifikator>, Vrchol<TIdentifikator>> prdkS = new Dictionary<Vrchol<TIdentifikator>, Vrchol<TIdentifikator>>(graf.PocetVrcholu);
+            Dictionary<Vrchol<TIdentifikator>, Double> vzdalenosti = new Dictionary<Vrchol<TIdentifikator>, Double>(graf.PocetVrcholu);
+            Dictionary<Vrchol<TIdentifikator>, Vrchol<TIdentifikator>> predchudci = new Dictionary<Vrchol<TIdentifikator>, Vrchol<TIdentifikator>>(graf.PocetVrcholu);
 
             Boolean existujeKam1 = false;
             Boolean existujeKam2 = false;
@@ -43,26 +43,26 @@ namespace SimulacniJadro
             foreach (Vrchol<TIdentifikator> v in graf.Vrcholy)
             {
                 s = v;
-                dS[s] = Double.MaxValue;
-                prdkS[s] = null;
+                vzdalenosti[s] = Double.MaxValue;
+                predchudci[s] = null;
             }
 
             // Both ends of the start track are sources at distance zero, so the train may leave in
             // either direction.
-            dS[odkud.Odkud] = 0;
-            dS[odkud.Kam] = 0;
+            vzdalenosti[odkud.Odkud] = 0;
+            vzdalenosti[odkud.Kam] = 0;
 
-            PrioritniFronta<Double, Vrchol<TIdentifikator>> pRF = new PrioritniFronta<Double, Vrchol<TIdentifikator>>(graf.Vrcholy, Double.MaxValue);
-            pRF.ZmenitOhodnoceniPrvku(odkud.Odkud, 0);
-            pRF.ZmenitOhodnoceniPrvku(odkud.Kam, 0);
+            PrioritniFronta<Double, Vrchol<TIdentifikator>> fronta = new PrioritniFronta<Double, Vrchol<TIdentifikator>>(graf.Vrcholy, Double.MaxValue);
+            fronta.ZmenitOhodnoceniPrvku(odkud.Odkud, 0);
+            fronta.ZmenitOhodnoceniPrvku(odkud.Kam, 0);
 
 
             Hrana<TIdentifikator, TOhodnoceni> h, k;
             Vyhybka<TIdentifikator, TOhodnoceni> vyhybka1, vyhybka2;
 
-            while (pRF.Pocet > 0)
+            while (fronta.Pocet > 0)
             {
-                PFPrvek<Double, Vrchol<TIdentifikator>> u = pRF.MinimumOdebrat;
+                PFPrvek<Double, Vrchol<TIdentifikator>> u = fronta.MinimumOdebrat;
 
                 // The search stops once both ends of the target track have been taken off the
                 // queue, since their distances are then final.
@@ -80,11 +80,11 @@ namespace SimulacniJadro
                         { continue; }
 
                     // jde o průjezd, který není povolen
-                    if (prdkS[u.Data] != null)
+                    if (predchudci[u.Data] != null)
                     {
                         // Two consecutive tracks of the same switch would be a pass through that
                         // switch, so such a step is skipped.
-                        k = graf.ZiskatHranu(prdkS[u.Data], u.Data);
+                        k = graf.ZiskatHranu(predchudci[u.Data], u.Data);
                         if (k != null)
                         {
                             vyhybka1 = (h.Data as Kolej<TIdentifikator, TOhodnoceni>).PrislusnostKVyhybce;
@@ -99,11 +99,11 @@ namespace SimulacniJadro
                     // Example: u at 120 and an edge of 35 give 155, which replaces s only if
                     // smaller.
                     Double dp = u.Ohodnoceni + h.Ohodnoceni.ToDouble(new CultureInfo("cs-CZ"));
-                    if (dp < dS[s])
+                    if (dp < vzdalenosti[s])
                     {
-                        dS[s] = dp;
-                        pRF.ZmenitOhodnoceniPrvku(s, dp);
-                        prdkS[s] = u.Data;
+                        vzdalenosti[s] = dp;
+                        fronta.ZmenitOhodnoceniPrvku(s, dp);
+                        predchudci[s] = u.Data;
                     }
                 }
             }
@@ -116,12 +116,12 @@ namespace SimulacniJadro
             Kolej<TIdentifikator, TOhodnoceni> ko1 = null;
             // No predecessor means this end was unreachable or is itself a start end, and no route
             // is built for it.
-            if (prdkS[i1] != null)
+            if (predchudci[i1] != null)
             {
                 p1 = new Cesta<TIdentifikator, TOhodnoceni>();
-                while (prdkS[i1] != null)
+                while (predchudci[i1] != null)
                 {
-                    i1 = prdkS[i1];
+                    i1 = predchudci[i1];
                     ko1 = graf.ZiskatHranu(j1, i1).Data as Kolej<TIdentifikator, TOhodnoceni>;
                     p1.Pridat(ko1, (Spoj<TIdentifikator>)i1, (Spoj<TIdentifikator>)j1);
                     j1 = i1;
@@ -137,12 +137,12 @@ namespace SimulacniJadro
             Vrchol<TIdentifikator> i2 = kam.Kam;
             Vrchol<TIdentifikator> j2 = kam.Kam;
             Kolej<TIdentifikator, TOhodnoceni> ko2 = null;
-            if (prdkS[i2] != null)
+            if (predchudci[i2] != null)
             {
                 p2 = new Cesta<TIdentifikator, TOhodnoceni>();
-                while (prdkS[i2] != null)
+                while (predchudci[i2] != null)
                 {
-                    i2 = prdkS[i2];
+                    i2 = predchudci[i2];
                     ko2 = graf.ZiskatHranu(j2, i2).Data as Kolej<TIdentifikator, TOhodnoceni>;
                     p2.Pridat(ko2, (Spoj<TIdentifikator>)i2, (Spoj<TIdentifikator>)j2);
                     j2 = i2;

@@ -34,7 +34,7 @@ namespace SimulacniJadro
                         Vlak<TIdentifikator, TDelka> vlak = zprava.Data as Vlak<TIdentifikator, TDelka>;
                         // Fallback of one simulated minute from now. Every branch that schedules a
                         // Hold overwrites it first.
-                        DateTime odkladovanaZprava = StavovyProstor<TIdentifikator, TDelka>.Instance.SimulacniCas.AddMinutes(1);
+                        DateTime casOdlozeneZpravy = StavovyProstor<TIdentifikator, TDelka>.Instance.SimulacniCas.AddMinutes(1);
 
                         // V této části se zpracovívají informace o omezeních pro jeden vlak v systému.
                         // O obsluze vlaku se rozhoduje pro každé jednotlivé omezení vlaku. Pokud jsou
@@ -43,11 +43,11 @@ namespace SimulacniJadro
                         if (vlak.Omezeni.Count == 0)
                         {
                             // Pokud vlak neobsahuje žádný omezení, je obsluha nastavena na čas, kdy má vlak odjíždět.
-                            odkladovanaZprava = KonecObsluhyVlakuSOdjezdem(vlak);
+                            casOdlozeneZpravy = KonecObsluhyVlakuSOdjezdem(vlak);
 
                             // Both sender and recipient are this handler, so the message comes
                             // back through the Hold branch below at the computed time.
-                            novaZprava = new ZpravaTimeStamp(TypZpravy.Hold, KodZpravy.Obsluha, Adresati.ObsluhaVlaku, Adresati.ObsluhaVlaku, vlak, odkladovanaZprava);
+                            novaZprava = new ZpravaTimeStamp(TypZpravy.Hold, KodZpravy.Obsluha, Adresati.ObsluhaVlaku, Adresati.ObsluhaVlaku, vlak, casOdlozeneZpravy);
                             // Carries the manager's waiting reply through the Hold, so the Hold
                             // branch can answer it later.
                             novaZprava.Odpoved = zprava.Odpoved;
@@ -78,9 +78,9 @@ namespace SimulacniJadro
                                             (vlak.Prijezd.Value.Date < vlak.SkutecnyPrijezd.Value.Date && omezeni.Dny != null &&
                                               omezeni.Dny.Contains(DatumACas.CisloDne(vlak.Prijezd.Value))))
                                         {
-                                            odkladovanaZprava = KonecObsluhyVlakuSOdjezdem(vlak);
+                                            casOdlozeneZpravy = KonecObsluhyVlakuSOdjezdem(vlak);
 
-                                            novaZprava = new ZpravaTimeStamp(TypZpravy.Hold, KodZpravy.Obsluha, Adresati.ObsluhaVlaku, Adresati.ObsluhaVlaku, vlak, odkladovanaZprava);
+                                            novaZprava = new ZpravaTimeStamp(TypZpravy.Hold, KodZpravy.Obsluha, Adresati.ObsluhaVlaku, Adresati.ObsluhaVlaku, vlak, casOdlozeneZpravy);
                                             novaZprava.Odpoved = zprava.Odpoved;
 
                                             Hold(novaZprava);
@@ -105,24 +105,24 @@ namespace SimulacniJadro
                                             // scheduled dwell, counted from its actual arrival.
                                             if (vlak.SkutecnyPrijezd.Value >= vlak.Prijezd.Value)
                                             {
-                                                odkladovanaZprava = vlak.SkutecnyPrijezd.Value + (omezeni.VlakyOperace[0].Odjezd.Value - vlak.Prijezd.Value) - StavovyProstor<TIdentifikator, TDelka>.Instance.CasProPostaveniCesty;
+                                                casOdlozeneZpravy = vlak.SkutecnyPrijezd.Value + (omezeni.VlakyOperace[0].Odjezd.Value - vlak.Prijezd.Value) - StavovyProstor<TIdentifikator, TDelka>.Instance.CasProPostaveniCesty;
 
                                                 // Clamp: the release must not come before the
                                                 // arrival. If the route-building time exceeds the
                                                 // dwell, the release becomes the arrival plus the
                                                 // route-building time.
-                                                if (odkladovanaZprava < vlak.SkutecnyPrijezd.Value)
+                                                if (casOdlozeneZpravy < vlak.SkutecnyPrijezd.Value)
                                                 {
-                                                    odkladovanaZprava = vlak.SkutecnyPrijezd.Value + StavovyProstor<TIdentifikator, TDelka>.Instance.CasProPostaveniCesty;
+                                                    casOdlozeneZpravy = vlak.SkutecnyPrijezd.Value + StavovyProstor<TIdentifikator, TDelka>.Instance.CasProPostaveniCesty;
                                                 }
                                             }
                                             else
                                             {
-                                                odkladovanaZprava = vlak.Prijezd.Value + (omezeni.VlakyOperace[0].Odjezd.Value - vlak.Prijezd.Value) - StavovyProstor<TIdentifikator, TDelka>.Instance.CasProPostaveniCesty;
+                                                casOdlozeneZpravy = vlak.Prijezd.Value + (omezeni.VlakyOperace[0].Odjezd.Value - vlak.Prijezd.Value) - StavovyProstor<TIdentifikator, TDelka>.Instance.CasProPostaveniCesty;
 
-                                                if (odkladovanaZprava < vlak.Prijezd.Value)
+                                                if (casOdlozeneZpravy < vlak.Prijezd.Value)
                                                 {
-                                                    odkladovanaZprava = vlak.Prijezd.Value + StavovyProstor<TIdentifikator, TDelka>.Instance.CasProPostaveniCesty;
+                                                    casOdlozeneZpravy = vlak.Prijezd.Value + StavovyProstor<TIdentifikator, TDelka>.Instance.CasProPostaveniCesty;
                                                 }
                                             }
 
@@ -158,7 +158,7 @@ namespace SimulacniJadro
                                             // The Hold is scheduled for the new train, so the
                                             // later KonecObsluhy reply reports the renumbered
                                             // train.
-                                            novaZprava = new ZpravaTimeStamp(TypZpravy.Hold, KodZpravy.Obsluha, Adresati.ObsluhaVlaku, Adresati.ObsluhaVlaku, omezeni.VlakyOperace[0], odkladovanaZprava);
+                                            novaZprava = new ZpravaTimeStamp(TypZpravy.Hold, KodZpravy.Obsluha, Adresati.ObsluhaVlaku, Adresati.ObsluhaVlaku, omezeni.VlakyOperace[0], casOdlozeneZpravy);
                                             novaZprava.Odpoved = zprava.Odpoved;
 
                                             Hold(novaZprava);
@@ -219,7 +219,7 @@ namespace SimulacniJadro
                                                     // route kept is the one whose last direction matches
                                                     // the approach from the assigned track toward the
                                                     // departure track of the resulting train.
-                                                    Pair<Spoj<TIdentifikator>> predpokPostaveniCesty = StavovyProstor<TIdentifikator, TDelka>.Instance.Infrastruktura.SmerData(vlak.PridelenaKolej, omezeni.VlakyOperace[1].OdjedovaKolej).OdkudSmer;
+                                                    Pair<Spoj<TIdentifikator>> predpokPostaveniCesty = StavovyProstor<TIdentifikator, TDelka>.Instance.Infrastruktura.SmerData(vlak.PridelenaKolej, omezeni.VlakyOperace[1].OdjezdovaKolej).OdkudSmer;
 
                                                     if (cesty[0].PosledniSmer != predpokPostaveniCesty)
                                                     {
@@ -239,13 +239,13 @@ namespace SimulacniJadro
                                                 Cesta<TIdentifikator, TDelka> jednaCesta = StavovyProstor<TIdentifikator, TDelka>.Instance.ObsKolejeStojicimVlakem.OdebratCestu(cesty[1].ProVlak);
                                                 StavovyProstor<TIdentifikator, TDelka>.Instance.Log.UvolneniKoleji(jednaCesta);
 
-                                                foreach (Kolej<TIdentifikator, TDelka> _kole in jednaCesta.Koleje)
+                                                foreach (Kolej<TIdentifikator, TDelka> kolej in jednaCesta.Koleje)
                                                 {
-                                                    _kole.Rezervace.Remove(jednaCesta.ProVlak);
+                                                    kolej.Rezervace.Remove(jednaCesta.ProVlak);
 
-                                                    if (_kole.PrislusnostKVyhybce != null)
+                                                    if (kolej.PrislusnostKVyhybce != null)
                                                     {
-                                                        _kole.PrislusnostKVyhybce.Rezervovana = null;
+                                                        kolej.PrislusnostKVyhybce.Rezervovana = null;
                                                     }
                                                 }
 
@@ -278,7 +278,7 @@ namespace SimulacniJadro
                                                         casPoslednihoInterneZpracovaneho = vlak.SkutecnyPrijezd.Value + StavovyProstor<TIdentifikator, TDelka>.Instance.CasProPostaveniCesty;
                                                     }
 
-                                                    odkladovanaZprava = casPoslednihoInterneZpracovaneho;
+                                                    casOdlozeneZpravy = casPoslednihoInterneZpracovaneho;
                                                 }
                                                 else
                                                 {
@@ -293,7 +293,7 @@ namespace SimulacniJadro
                                                         casPoslednihoInterneZpracovaneho = (vlak.Prijezd.Value >= omezeni.VlakyOperace[0].Prijezd.Value ? vlak.Prijezd.Value : omezeni.VlakyOperace[0].Prijezd.Value) + StavovyProstor<TIdentifikator, TDelka>.Instance.CasProPostaveniCesty;
                                                     }
 
-                                                    odkladovanaZprava = casPoslednihoInterneZpracovaneho;
+                                                    casOdlozeneZpravy = casPoslednihoInterneZpracovaneho;
                                                 }
 
                                                 // The partner always leaves the system. A separate
@@ -320,7 +320,7 @@ namespace SimulacniJadro
                                                 novaZprava = new Zprava(TypZpravy.Notice, KodZpravy.Spojeni, Adresati.ObsluhaVlaku, Adresati.ManazerObsuha, obsZpravy);
                                                 ManazerPosta.Invoke(novaZprava);
 
-                                                novaZprava = new ZpravaTimeStamp(TypZpravy.Hold, KodZpravy.Obsluha, Adresati.ObsluhaVlaku, Adresati.ObsluhaVlaku, omezeni.VlakyOperace[1], odkladovanaZprava);
+                                                novaZprava = new ZpravaTimeStamp(TypZpravy.Hold, KodZpravy.Obsluha, Adresati.ObsluhaVlaku, Adresati.ObsluhaVlaku, omezeni.VlakyOperace[1], casOdlozeneZpravy);
                                                 novaZprava.Odpoved = zprava.Odpoved;
 
                                                 Hold(novaZprava);
@@ -343,7 +343,7 @@ namespace SimulacniJadro
                                         break;
                                     // Splitting: the handled train divides into VlakyOperace[0]
                                     // and VlakyOperace[1]. Each gets its own release time,
-                                    // odkladovanaZprava for the first and cas1 for the second,
+                                    // casOdlozeneZpravy for the first and cas1 for the second,
                                     // computed by the same dwell-and-clamp rule.
                                     case OperaceVlak.Rozpojeni:
                                         // Pokud je omezení platné v aktuální simulační den OR (skutečný příjezd vlaku je
@@ -357,12 +357,12 @@ namespace SimulacniJadro
                                             DateTime cas1 = StavovyProstor<TIdentifikator, TDelka>.Instance.SimulacniCas.AddMinutes(1);
                                             if (vlak.SkutecnyPrijezd.Value >= vlak.Prijezd.Value)
                                             {
-                                                odkladovanaZprava = vlak.SkutecnyPrijezd.Value + (omezeni.VlakyOperace[0].Odjezd.Value - vlak.Prijezd.Value) - StavovyProstor<TIdentifikator, TDelka>.Instance.CasProPostaveniCesty;
+                                                casOdlozeneZpravy = vlak.SkutecnyPrijezd.Value + (omezeni.VlakyOperace[0].Odjezd.Value - vlak.Prijezd.Value) - StavovyProstor<TIdentifikator, TDelka>.Instance.CasProPostaveniCesty;
                                                 cas1 = vlak.SkutecnyPrijezd.Value + (omezeni.VlakyOperace[1].Odjezd.Value - vlak.Prijezd.Value) - StavovyProstor<TIdentifikator, TDelka>.Instance.CasProPostaveniCesty;
 
-                                                if (odkladovanaZprava < vlak.SkutecnyPrijezd.Value)
+                                                if (casOdlozeneZpravy < vlak.SkutecnyPrijezd.Value)
                                                 {
-                                                    odkladovanaZprava = vlak.SkutecnyPrijezd.Value + StavovyProstor<TIdentifikator, TDelka>.Instance.CasProPostaveniCesty;
+                                                    casOdlozeneZpravy = vlak.SkutecnyPrijezd.Value + StavovyProstor<TIdentifikator, TDelka>.Instance.CasProPostaveniCesty;
                                                 }
                                                 if (cas1 < vlak.SkutecnyPrijezd.Value)
                                                 {
@@ -371,12 +371,12 @@ namespace SimulacniJadro
                                             }
                                             else
                                             {
-                                                odkladovanaZprava = vlak.Prijezd.Value + (omezeni.VlakyOperace[0].Odjezd.Value - vlak.Prijezd.Value) - StavovyProstor<TIdentifikator, TDelka>.Instance.CasProPostaveniCesty;
+                                                casOdlozeneZpravy = vlak.Prijezd.Value + (omezeni.VlakyOperace[0].Odjezd.Value - vlak.Prijezd.Value) - StavovyProstor<TIdentifikator, TDelka>.Instance.CasProPostaveniCesty;
                                                 cas1 = vlak.Prijezd.Value + (omezeni.VlakyOperace[1].Odjezd.Value - vlak.Prijezd.Value) - StavovyProstor<TIdentifikator, TDelka>.Instance.CasProPostaveniCesty;
 
-                                                if (odkladovanaZprava < vlak.Prijezd.Value)
+                                                if (casOdlozeneZpravy < vlak.Prijezd.Value)
                                                 {
-                                                    odkladovanaZprava = vlak.Prijezd.Value + StavovyProstor<TIdentifikator, TDelka>.Instance.CasProPostaveniCesty;
+                                                    casOdlozeneZpravy = vlak.Prijezd.Value + StavovyProstor<TIdentifikator, TDelka>.Instance.CasProPostaveniCesty;
                                                 }
                                                 if (cas1 < vlak.Prijezd.Value)
                                                 {
@@ -408,9 +408,9 @@ namespace SimulacniJadro
                                             // Each departing part is paired with the direction it
                                             // takes from the shared track toward its departure
                                             // track.
-                                            KeyValuePair<Vlak<TIdentifikator, TDelka>, Pair<Spoj<TIdentifikator>>>[] _odjizdejiciVlaky = new KeyValuePair<Vlak<TIdentifikator, TDelka>, Pair<Spoj<TIdentifikator>>>[]{
-                                                new KeyValuePair<Vlak<TIdentifikator, TDelka>, Pair<Spoj<TIdentifikator>>>(omezeni.VlakyOperace[0], StavovyProstor<TIdentifikator, TDelka>.Instance.Infrastruktura.SmerData(vlak.PridelenaKolej, omezeni.VlakyOperace[0].OdjedovaKolej).OdkudSmer),
-                                                new KeyValuePair<Vlak<TIdentifikator, TDelka>, Pair<Spoj<TIdentifikator>>>(omezeni.VlakyOperace[1], StavovyProstor<TIdentifikator, TDelka>.Instance.Infrastruktura.SmerData(vlak.PridelenaKolej, omezeni.VlakyOperace[1].OdjedovaKolej).OdkudSmer)};
+                                            KeyValuePair<Vlak<TIdentifikator, TDelka>, Pair<Spoj<TIdentifikator>>>[] odjizdejiciVlaky = new KeyValuePair<Vlak<TIdentifikator, TDelka>, Pair<Spoj<TIdentifikator>>>[]{
+                                                new KeyValuePair<Vlak<TIdentifikator, TDelka>, Pair<Spoj<TIdentifikator>>>(omezeni.VlakyOperace[0], StavovyProstor<TIdentifikator, TDelka>.Instance.Infrastruktura.SmerData(vlak.PridelenaKolej, omezeni.VlakyOperace[0].OdjezdovaKolej).OdkudSmer),
+                                                new KeyValuePair<Vlak<TIdentifikator, TDelka>, Pair<Spoj<TIdentifikator>>>(omezeni.VlakyOperace[1], StavovyProstor<TIdentifikator, TDelka>.Instance.Infrastruktura.SmerData(vlak.PridelenaKolej, omezeni.VlakyOperace[1].OdjezdovaKolej).OdkudSmer)};
 
                                             // This is the direction the standing train faces after
                                             // arriving. It decides which part stands at the front.
@@ -424,25 +424,25 @@ namespace SimulacniJadro
                                             // the first end. Otherwise, the part that continues
                                             // the arrival direction is put first, and both use the
                                             // second end.
-                                            if (_odjizdejiciVlaky[0].Value == _odjizdejiciVlaky[1].Value)
+                                            if (odjizdejiciVlaky[0].Value == odjizdejiciVlaky[1].Value)
                                             {
-                                                if (_odjizdejiciVlaky[0].Key.Odjezd > _odjizdejiciVlaky[1].Key.Odjezd)
+                                                if (odjizdejiciVlaky[0].Key.Odjezd > odjizdejiciVlaky[1].Key.Odjezd)
                                                 {
-                                                    Pair<KeyValuePair<Vlak<TIdentifikator, TDelka>, Pair<Spoj<TIdentifikator>>>>.Swap(ref _odjizdejiciVlaky[0], ref _odjizdejiciVlaky[1]);
+                                                    Pair<KeyValuePair<Vlak<TIdentifikator, TDelka>, Pair<Spoj<TIdentifikator>>>>.Swap(ref odjizdejiciVlaky[0], ref odjizdejiciVlaky[1]);
                                                 }
 
-                                                vysledkySmeru[0] = _odjizdejiciVlaky[0].Value.Druhy;
-                                                vysledkySmeru[1] = _odjizdejiciVlaky[1].Value.Prvni;
+                                                vysledkySmeru[0] = odjizdejiciVlaky[0].Value.Druhy;
+                                                vysledkySmeru[1] = odjizdejiciVlaky[1].Value.Prvni;
                                             }
                                             else
                                             {
-                                                if (_odjizdejiciVlaky[0].Value != predpokZacatekCestyVlakuSPribuz)
+                                                if (odjizdejiciVlaky[0].Value != predpokZacatekCestyVlakuSPribuz)
                                                 {
-                                                    Pair<KeyValuePair<Vlak<TIdentifikator, TDelka>, Pair<Spoj<TIdentifikator>>>>.Swap(ref _odjizdejiciVlaky[0], ref _odjizdejiciVlaky[1]);
+                                                    Pair<KeyValuePair<Vlak<TIdentifikator, TDelka>, Pair<Spoj<TIdentifikator>>>>.Swap(ref odjizdejiciVlaky[0], ref odjizdejiciVlaky[1]);
                                                 }
 
-                                                vysledkySmeru[0] = _odjizdejiciVlaky[0].Value.Druhy;
-                                                vysledkySmeru[1] = _odjizdejiciVlaky[1].Value.Druhy;
+                                                vysledkySmeru[0] = odjizdejiciVlaky[0].Value.Druhy;
+                                                vysledkySmeru[1] = odjizdejiciVlaky[1].Value.Druhy;
                                             }
 
                                             // The log is written before the reservations split,
@@ -453,20 +453,20 @@ namespace SimulacniJadro
                                             // reservation holds only one train.
                                             this.ZmenitRezervaciKoleji(vlak, omezeni.VlakyOperace[0], omezeni.VlakyOperace[1]);
 
-                                            Cesta<TIdentifikator, TDelka> cesta1 = StavovyProstor<TIdentifikator, TDelka>.Instance.ObsKolejeStojicimVlakem.ZiskatCestu(_odjizdejiciVlaky[0].Key);
-                                            Cesta<TIdentifikator, TDelka> cesta2 = StavovyProstor<TIdentifikator, TDelka>.Instance.ObsKolejeStojicimVlakem.ZiskatCestu(_odjizdejiciVlaky[1].Key);
+                                            Cesta<TIdentifikator, TDelka> cesta1 = StavovyProstor<TIdentifikator, TDelka>.Instance.ObsKolejeStojicimVlakem.ZiskatCestu(odjizdejiciVlaky[0].Key);
+                                            Cesta<TIdentifikator, TDelka> cesta2 = StavovyProstor<TIdentifikator, TDelka>.Instance.ObsKolejeStojicimVlakem.ZiskatCestu(odjizdejiciVlaky[1].Key);
                                             // The part standing behind gets its displacement
                                             // shortened by the length of the part in front. For
                                             // example, a displacement of 200 with a front part of
                                             // 80 becomes 120.
-                                            if (_odjizdejiciVlaky[0].Value != _odjizdejiciVlaky[1].Value || 
-                                                (_odjizdejiciVlaky[0].Value == _odjizdejiciVlaky[1].Value && _odjizdejiciVlaky[0].Value == predpokZacatekCestyVlakuSPribuz))
+                                            if (odjizdejiciVlaky[0].Value != odjizdejiciVlaky[1].Value || 
+                                                (odjizdejiciVlaky[0].Value == odjizdejiciVlaky[1].Value && odjizdejiciVlaky[0].Value == predpokZacatekCestyVlakuSPribuz))
                                             {
-                                                cesta2.VzdalenostPremisteni -= _odjizdejiciVlaky[0].Key.SkutecnaDelka.ToDouble(new CultureInfo("cs-CZ"));
+                                                cesta2.VzdalenostPremisteni -= odjizdejiciVlaky[0].Key.SkutecnaDelka.ToDouble(new CultureInfo("cs-CZ"));
                                             }
                                             else
                                             {
-                                                    cesta1.VzdalenostPremisteni -= _odjizdejiciVlaky[1].Key.SkutecnaDelka.ToDouble(new CultureInfo("cs-CZ"));
+                                                    cesta1.VzdalenostPremisteni -= odjizdejiciVlaky[1].Key.SkutecnaDelka.ToDouble(new CultureInfo("cs-CZ"));
                                             }
 
                                             StavovyProstor<TIdentifikator, TDelka>.Instance.Log.PostavenaCesta(StavovyProstor<TIdentifikator, TDelka>.Instance.ObsKolejeStojicimVlakem.ZiskatCestu(omezeni.VlakyOperace[0]));
@@ -476,27 +476,27 @@ namespace SimulacniJadro
                                             // registered, so only the other part is added. If the
                                             // handled train is neither part, it is removed and
                                             // both parts are added.
-                                            if (vlak == _odjizdejiciVlaky[0].Key)
+                                            if (vlak == odjizdejiciVlaky[0].Key)
                                             {
-                                                StavovyProstor<TIdentifikator, TDelka>.Instance.Vlaky.PridatVlakDoSystemu(_odjizdejiciVlaky[1].Key);
+                                                StavovyProstor<TIdentifikator, TDelka>.Instance.Vlaky.PridatVlakDoSystemu(odjizdejiciVlaky[1].Key);
                                             }
-                                            else if (vlak == _odjizdejiciVlaky[1].Key)
+                                            else if (vlak == odjizdejiciVlaky[1].Key)
                                             {
-                                                StavovyProstor<TIdentifikator, TDelka>.Instance.Vlaky.PridatVlakDoSystemu(_odjizdejiciVlaky[0].Key);
+                                                StavovyProstor<TIdentifikator, TDelka>.Instance.Vlaky.PridatVlakDoSystemu(odjizdejiciVlaky[0].Key);
                                             }
                                             else
                                             {
                                                 // Odebrání inicializací vytvořeného vlaku:
                                                 StavovyProstor<TIdentifikator, TDelka>.Instance.Vlaky.OdebratVlakZeSystemu(vlak);
 
-                                                StavovyProstor<TIdentifikator, TDelka>.Instance.Vlaky.PridatVlakDoSystemu(_odjizdejiciVlaky[1].Key);
-                                                StavovyProstor<TIdentifikator, TDelka>.Instance.Vlaky.PridatVlakDoSystemu(_odjizdejiciVlaky[0].Key);
+                                                StavovyProstor<TIdentifikator, TDelka>.Instance.Vlaky.PridatVlakDoSystemu(odjizdejiciVlaky[1].Key);
+                                                StavovyProstor<TIdentifikator, TDelka>.Instance.Vlaky.PridatVlakDoSystemu(odjizdejiciVlaky[0].Key);
                                             }
 
                                             // The manager receives the original train and then
                                             // both parts, together with the direction ends chosen
                                             // above in the same order.
-                                            Vlak<TIdentifikator, TDelka>[] obsZpravy = new Vlak<TIdentifikator, TDelka>[] { vlak, _odjizdejiciVlaky[0].Key, _odjizdejiciVlaky[1].Key };
+                                            Vlak<TIdentifikator, TDelka>[] obsZpravy = new Vlak<TIdentifikator, TDelka>[] { vlak, odjizdejiciVlaky[0].Key, odjizdejiciVlaky[1].Key };
 
                                             novaZprava = new Zprava(TypZpravy.Notice, KodZpravy.Rozpojeni, Adresati.ObsluhaVlaku, Adresati.ManazerObsuha,
                                                 new KeyValuePair<Vlak<TIdentifikator, TDelka>[], Spoj<TIdentifikator>[]>(obsZpravy, new Spoj<TIdentifikator>[] { vysledkySmeru[0], vysledkySmeru[1] }));
@@ -512,7 +512,7 @@ namespace SimulacniJadro
                                             ManazerPosta.Invoke(novaZprava);
 
                                             // Převedení obsluhy pro odjíždějící vlaky.
-                                            novaZprava = new ZpravaTimeStamp(TypZpravy.Hold, KodZpravy.Obsluha, Adresati.ObsluhaVlaku, Adresati.ObsluhaVlaku, omezeni.VlakyOperace[0], odkladovanaZprava);
+                                            novaZprava = new ZpravaTimeStamp(TypZpravy.Hold, KodZpravy.Obsluha, Adresati.ObsluhaVlaku, Adresati.ObsluhaVlaku, omezeni.VlakyOperace[0], casOdlozeneZpravy);
                                             // The first part keeps the original reply, and the
                                             // second part gets the copy. Each end of handling is
                                             // therefore answered separately.
@@ -633,14 +633,14 @@ namespace SimulacniJadro
 
             // The old train must appear in every track's reservation list. Otherwise IndexOf
             // returns -1 and the indexer throws.
-            foreach (Kolej<TIdentifikator, TDelka> kole in cesta.Koleje)
+            foreach (Kolej<TIdentifikator, TDelka> kolej in cesta.Koleje)
             {
                 // Náhrada původního vlaku za nový v cestě ve zdrojích vlaku:
-                kole.Rezervace[kole.Rezervace.IndexOf(puvodniVlak)] = novyVlak;
+                kolej.Rezervace[kolej.Rezervace.IndexOf(puvodniVlak)] = novyVlak;
 
-                if (kole.PrislusnostKVyhybce != null)
+                if (kolej.PrislusnostKVyhybce != null)
                 {
-                    kole.PrislusnostKVyhybce.Rezervovana = novyVlak;
+                    kolej.PrislusnostKVyhybce.Rezervovana = novyVlak;
                 }
             }
 
@@ -673,18 +673,18 @@ namespace SimulacniJadro
             cesta.ProVlak = novyVlakA;
             cestaVlakuB.ProVlak = novyVlakB;
 
-            foreach (Kolej<TIdentifikator, TDelka> kole in cesta.Koleje)
+            foreach (Kolej<TIdentifikator, TDelka> kolej in cesta.Koleje)
             {
                 // Náhrada původního vlaku za nový v cestě ve zdrojích vlaku:
-                kole.Rezervace.Remove(puvodniVlak);
-                kole.Rezervace.Add(novyVlakA);
-                kole.Rezervace.Add(novyVlakB);
+                kolej.Rezervace.Remove(puvodniVlak);
+                kolej.Rezervace.Add(novyVlakA);
+                kolej.Rezervace.Add(novyVlakB);
 
                 // Points can be reserved by only one train. A split on a route that crosses points
                 // throws, after the route has already left the register.
-                if (kole.PrislusnostKVyhybce != null)
+                if (kolej.PrislusnostKVyhybce != null)
                 {
-                    throw new ApplicationException("Nelze zarezervovat výhybku (" + kole.PrislusnostKVyhybce.Oznaceni +
+                    throw new ApplicationException("Nelze zarezervovat výhybku (" + kolej.PrislusnostKVyhybce.Oznaceni +
                                                    ") pro 2 vlaky (" + novyVlakA.CisloVlaku + ", " + novyVlakB.CisloVlaku + ")");
                 }
             }

@@ -61,7 +61,7 @@ namespace SimulacniJadro
                         case KodZpravy.NovyVlak: // Priradit novy vlak do systemu
                             // The train taken here is the one found at the head by
                             // NaplanovatVlakVcetneZpozdeni when this Hold was sent.
-                            naplanovanyVlak = StavovyProstor<TIdentifikator, TDelka>.Instance.Vlaky.ObebratPrijizdejiciVlak;
+                            naplanovanyVlak = StavovyProstor<TIdentifikator, TDelka>.Instance.Vlaky.OdebratPrijizdejiciVlak;
 
                             // Each entry starts without an assigned track and at full length.
                             naplanovanyVlak.PridelenaKolej = null;

@@ -55,7 +55,7 @@ namespace SimulacniJadro
 
         public Kolej<TIdentifikator, TDelka> PrijezdovaKolej { get; set; }
 
-        public Kolej<TIdentifikator, TDelka> OdjedovaKolej { get; set; }
+        public Kolej<TIdentifikator, TDelka> OdjezdovaKolej { get; set; }
 
         /// <summary>
         /// Kolej, která je momentlálně komponentem [Určení koleje] vyhrazena tomuto vlaku.
@@ -154,7 +154,7 @@ namespace SimulacniJadro
             this.Odjezd = odjezd;
             this.PrijezdovaKolej = prijezdovaKolej;
             this.Kolej = kolej;
-            this.OdjedovaKolej = odjezdovaKolej;
+            this.OdjezdovaKolej = odjezdovaKolej;
 
             // Starts empty so SouvisejiciVlaky can enumerate without a null check; assigning null
             // later makes that getter throw.
@@ -174,7 +174,7 @@ namespace SimulacniJadro
                 "Délka(skutečná délka): " + Delka + "(" + SkutecnaDelka + ")   " +
                 (PrijezdovaKolej != null ? PrijezdovaKolej.Oznaceni : "#") + " -> " +
                 Kolej.Oznaceni + (PridelenaKolej != null ? " [Přidělená kolej: " + PridelenaKolej.Oznaceni + "]" : "") + " -> " +
-                (OdjedovaKolej != null ? OdjedovaKolej.Oznaceni : "#") +
+                (OdjezdovaKolej != null ? OdjezdovaKolej.Oznaceni : "#") +
                 "}";
         }
 

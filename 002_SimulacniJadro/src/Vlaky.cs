@@ -73,7 +73,7 @@ namespace SimulacniJadro
         /// Removes and returns the earliest queued train, or null when the queue is missing or
         /// empty.
         /// </summary>
-        public Vlak<TIdentifikator, TDelka> ObebratPrijizdejiciVlak 
+        public Vlak<TIdentifikator, TDelka> OdebratPrijizdejiciVlak 
         {
             get
             {
@@ -109,7 +109,7 @@ namespace SimulacniJadro
             // renumbering, coupling or splitting uses it, so its departure can be pushed after
             // their arrivals.
             Dictionary<Vlak<TIdentifikator, TDelka>, List<Vlak<TIdentifikator, TDelka>>> pouzitiKeSpojovani = new Dictionary<Vlak<TIdentifikator, TDelka>, List<Vlak<TIdentifikator, TDelka>>>();
-            List<Vlak<TIdentifikator, TDelka>> seznamVejitelVOperaci = null;
+            List<Vlak<TIdentifikator, TDelka>> pouzivajiciVlaky = null;
 
             foreach (Vlak<TIdentifikator, TDelka> vlak in vsechnyVlaky.Values)
             {
@@ -123,7 +123,7 @@ namespace SimulacniJadro
                 {
                     foreach (OmezeniVlaku<TIdentifikator, TDelka> omezeni in vlak.Omezeni)
                     {
-                        seznamVejitelVOperaci = null;
+                        pouzivajiciVlaky = null;
                         switch (omezeni.Operace)
                         {
                             case OperaceVlak.Precislovani:
@@ -131,9 +131,9 @@ namespace SimulacniJadro
                                 // coupling item 1, and for splitting both items are checked.
                                 if (omezeni.VlakyOperace[0].Prijezd == null) // Pokud neprijel, pridat do jeho seznamu, aby jeho simulacni verze odkazovala na nove spojeny vlak
                                 {
-                                    if (pouzitiKeSpojovani.TryGetValue(omezeni.VlakyOperace[0], out seznamVejitelVOperaci))
+                                    if (pouzitiKeSpojovani.TryGetValue(omezeni.VlakyOperace[0], out pouzivajiciVlaky))
                                     {
-                                        seznamVejitelVOperaci.Add(vlak);
+                                        pouzivajiciVlaky.Add(vlak);
                                     }
                                     else
                                     {
@@ -144,9 +144,9 @@ namespace SimulacniJadro
                             case OperaceVlak.Spojeni:
                                 if (omezeni.VlakyOperace[1].Prijezd == null) // Pokud neprijel, pridat do jeho seznamu, aby jeho simulacni verze odkazovala na nove spojeny vlak
                                 {
-                                    if (pouzitiKeSpojovani.TryGetValue(omezeni.VlakyOperace[1], out seznamVejitelVOperaci))
+                                    if (pouzitiKeSpojovani.TryGetValue(omezeni.VlakyOperace[1], out pouzivajiciVlaky))
                                     {
-                                        seznamVejitelVOperaci.Add(vlak);
+                                        pouzivajiciVlaky.Add(vlak);
                                     }
                                     else
                                     {
@@ -157,9 +157,9 @@ namespace SimulacniJadro
                             case OperaceVlak.Rozpojeni:
                                 if (omezeni.VlakyOperace[0].Prijezd == null) // Pokud neprijel, pridat do jeho seznamu, aby jeho simulacni verze odkazovala na nove spojeny vlak
                                 {
-                                    if (pouzitiKeSpojovani.TryGetValue(omezeni.VlakyOperace[0], out seznamVejitelVOperaci))
+                                    if (pouzitiKeSpojovani.TryGetValue(omezeni.VlakyOperace[0], out pouzivajiciVlaky))
                                     {
-                                        seznamVejitelVOperaci.Add(vlak);
+                                        pouzivajiciVlaky.Add(vlak);
                                     }
                                     else
                                     {
@@ -168,9 +168,9 @@ namespace SimulacniJadro
                                 }
                                 if (omezeni.VlakyOperace[1].Prijezd == null) // Pokud neprijel, pridat do jeho seznamu, aby jeho simulacni verze odkazovala na nove spojeny vlak
                                 {
-                                    if (pouzitiKeSpojovani.TryGetValue(omezeni.VlakyOperace[1], out seznamVejitelVOperaci))
+                                    if (pouzitiKeSpojovani.TryGetValue(omezeni.VlakyOperace[1], out pouzivajiciVlaky))
                                     {
-                                        seznamVejitelVOperaci.Add(vlak);
+                                        pouzivajiciVlaky.Add(vlak);
                                     }
                                     else
                                     {

@@ -67,7 +67,7 @@ namespace SimulacniJadro
                                                 !(vlak.Prijezd.Value.Date < vlak.SkutecnyPrijezd.Value.Date && omezeni.Dny != null && omezeni.Dny.Contains(DatumACas.CisloDne(vlak.Prijezd.Value))) &&
                                                 omezeni.Dny != null))
                                             {
-                                                Pair<Spoj<TIdentifikator>>[] ss = new Pair<Spoj<TIdentifikator>>[2] { StavovyProstor<TIdentifikator, TDelka>.Instance.Infrastruktura.SmerData(vlak.PrijezdovaKolej, vlak.PridelenaKolej).KamSmer,
+                                                Pair<Spoj<TIdentifikator>>[] kamSmery = new Pair<Spoj<TIdentifikator>>[2] { StavovyProstor<TIdentifikator, TDelka>.Instance.Infrastruktura.SmerData(vlak.PrijezdovaKolej, vlak.PridelenaKolej).KamSmer,
                                                                                                                                                       StavovyProstor<TIdentifikator, TDelka>.Instance.Infrastruktura.SmerData(omezeni.VlakyOperace[0].PrijezdovaKolej, vlak.PridelenaKolej).KamSmer};
 
                                                 // If the partner comes from another direction, or is
@@ -75,7 +75,7 @@ namespace SimulacniJadro
                                                 // middle of the last track; otherwise it stops one
                                                 // train length further. Example: route 900, last
                                                 // track 400, train 150 gives 700 or 850.
-                                                if (ss[0] != ss[1])
+                                                if (kamSmery[0] != kamSmery[1])
                                                 {
                                                     cesta.VzdalenostPremisteni = cesta.DelkaCesty - cesta.PosledniKolej.Delka.ToDouble(new System.Globalization.CultureInfo("cs-CZ")) / 2;
                                                 }
@@ -117,11 +117,11 @@ namespace SimulacniJadro
                             break;
                         case KodZpravy.PostavitCestuOdjezd:
                             vlak = zprava.Data as Vlak<TIdentifikator, TDelka>;
-                            cesta = StavovyProstor<TIdentifikator, TDelka>.Instance.Infrastruktura.Cesta(vlak.PridelenaKolej, vlak.OdjedovaKolej, vlak);
+                            cesta = StavovyProstor<TIdentifikator, TDelka>.Instance.Infrastruktura.Cesta(vlak.PridelenaKolej, vlak.OdjezdovaKolej, vlak);
 
                             if (cesta != null)
                             {
-                                cesta.PrumernaRychlost = StavovyProstor<TIdentifikator, TDelka>.Instance.Infrastruktura.SmerData(vlak.PridelenaKolej, vlak.OdjedovaKolej).PrumernaRychlost;
+                                cesta.PrumernaRychlost = StavovyProstor<TIdentifikator, TDelka>.Instance.Infrastruktura.SmerData(vlak.PridelenaKolej, vlak.OdjezdovaKolej).PrumernaRychlost;
 
                                 foreach (Kolej<TIdentifikator, TDelka> kolej in cesta.Koleje)
                                 {
@@ -136,43 +136,43 @@ namespace SimulacniJadro
                                 double posun = 0;
                                 // Posun is how far the standing train already sits; it depends on
                                 // whether it leaves in the direction it stopped.
-                                Cesta<TIdentifikator, TDelka> ps = StavovyProstor<TIdentifikator, TDelka>.Instance.ObsKolejeStojicimVlakem.ZiskatCestu(vlak);
+                                Cesta<TIdentifikator, TDelka> cestaStojicihoVlaku = StavovyProstor<TIdentifikator, TDelka>.Instance.ObsKolejeStojicimVlakem.ZiskatCestu(vlak);
 
-                                if (ps != null)
+                                if (cestaStojicihoVlaku != null)
                                 {
-                                    if (ps.SmerPosledniKoleje == cesta.SmerPrvniKoleje)
+                                    if (cestaStojicihoVlaku.SmerPosledniKoleje == cesta.SmerPrvniKoleje)
                                     {
-                                        posun = ps.VzdalenostPremisteni;
+                                        posun = cestaStojicihoVlaku.VzdalenostPremisteni;
                                     }
                                     else
                                     {
                                         // Leaving backwards, the train must first cover its length
                                         // plus the part of the standing route it did not travel.
-                                        posun = ps.ProVlak.SkutecnaDelka.ToDouble(new System.Globalization.CultureInfo("cs-CZ")) + (ps.DelkaCesty - ps.VzdalenostPremisteni);
+                                        posun = cestaStojicihoVlaku.ProVlak.SkutecnaDelka.ToDouble(new System.Globalization.CultureInfo("cs-CZ")) + (cestaStojicihoVlaku.DelkaCesty - cestaStojicihoVlaku.VzdalenostPremisteni);
                                     }
 
                                     // Same direction: the tracks the standing route still holds,
                                     // except its first one, are joined to the departure route;
                                     // both are reversed around the join and reversed back so their
                                     // order stays.
-                                    if (ps.SmerPosledniKoleje == cesta.SmerPrvniKoleje)
+                                    if (cestaStojicihoVlaku.SmerPosledniKoleje == cesta.SmerPrvniKoleje)
                                     {
                                         cesta.ObratitKoleje();
-                                        ps.ObratitKoleje();
-                                        Kolej<TIdentifikator, TDelka> k = ps.PrvniKolej;
+                                        cestaStojicihoVlaku.ObratitKoleje();
+                                        Kolej<TIdentifikator, TDelka> k = cestaStojicihoVlaku.PrvniKolej;
 
-                                        foreach (Kolej<TIdentifikator, TDelka> kolej in ps.Koleje)
+                                        foreach (Kolej<TIdentifikator, TDelka> kolej in cestaStojicihoVlaku.Koleje)
                                         {
                                             if (kolej == k)
                                             {
                                                 continue;
                                             }
 
-                                            cesta.Pridat(kolej, ps.PosledniSmer);                                            
+                                            cesta.Pridat(kolej, cestaStojicihoVlaku.PosledniSmer);                                            
                                         }
 
                                         cesta.ObratitKoleje();
-                                        ps.ObratitKoleje();
+                                        cestaStojicihoVlaku.ObratitKoleje();
                                     }
                                 }
 

@@ -134,8 +134,8 @@ namespace SimVlakovehoNadrazi
 
                 if(vlak.PrijezdovaKolej != null)
                     this.listBox.Items.Add("Příjezdová kolej:\t\t" + vlak.PrijezdovaKolej.Oznaceni);
-                if(vlak.OdjedovaKolej != null)
-                    this.listBox.Items.Add("Odjezdová kolej:\t\t" + vlak.OdjedovaKolej.Oznaceni);
+                if(vlak.OdjezdovaKolej != null)
+                    this.listBox.Items.Add("Odjezdová kolej:\t\t" + vlak.OdjezdovaKolej.Oznaceni);
                 if(vlak.PridelenaKolej != null)
                     this.listBox.Items.Add("Nástupištní kolej:\t\t" + vlak.PridelenaKolej.Oznaceni);
      

@@ -260,8 +260,8 @@ namespace SimVlakovehoNadrazi
 
                 if (v.Odjezd != null)
                     VlozTextCer("Odjezd vlaku:\t\t" + v.Odjezd.ToString());
-                if (v.OdjedovaKolej != null)
-                    VlozTextCer("Odjezdová kolej:\t" + v.OdjedovaKolej.Oznaceni);
+                if (v.OdjezdovaKolej != null)
+                    VlozTextCer("Odjezdová kolej:\t" + v.OdjezdovaKolej.Oznaceni);
 
                 VlozText("Délka soupravy:\t" + ((int)v.Delka).ToString() + " m");
 
@@ -349,7 +349,7 @@ namespace SimVlakovehoNadrazi
                     // Value is read on the nullable times, so a departing train must have both
                     // planned and actual departure set.
                     VlozTextCer("Vlak odjíždí z koleje " + vlak.PridelenaKolej.Oznaceni + " směr odjezdovou koleji "
-                        + vlak.OdjedovaKolej.Oznaceni + ", čas odjezdu " + vlak.Odjezd.Value.ToLongTimeString() + ", skutečný čas odjezdu je "
+                        + vlak.OdjezdovaKolej.Oznaceni + ", čas odjezdu " + vlak.Odjezd.Value.ToLongTimeString() + ", skutečný čas odjezdu je "
                         + vlak.SkutecnyOdjezd.Value.ToLongTimeString() + " a délka vlaku je " + vlak.SkutecnaDelka.ToString("###") + " m");
                     break;
                 case KodyAnimZprav.PostavenaCesta:

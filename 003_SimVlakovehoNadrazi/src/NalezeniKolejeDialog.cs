@@ -34,7 +34,7 @@ namespace SimVlakovehoNadrazi
             listBoxVlak.Items.Add("Skutečný příjezd: " + vlak.SkutecnyPrijezd);
             listBoxVlak.Items.Add("Kolej: " + vlak.Kolej.Oznaceni);
             listBoxVlak.Items.Add("Prijezdová kolej: " + vlak.PrijezdovaKolej);
-            listBoxVlak.Items.Add("Odjezdová kolej: " + vlak.OdjedovaKolej);
+            listBoxVlak.Items.Add("Odjezdová kolej: " + vlak.OdjezdovaKolej);
             listBoxVlak.Items.Add("Délka: " + vlak.Delka);
             labelNepridelenaKolej.Text=labelNepridelenaKolej.Text+" "+nepridelenaKolej.Oznaceni;
             foreach (var s in infrastruktura.Smery)

@@ -27,7 +27,7 @@ namespace SimVlakovehoNadrazi.Tests
             Assert.Equal(75, osobni.Delka);
             Assert.Same(infrastruktura.NajitKolej("Z1"), osobni.PrijezdovaKolej);
             Assert.Same(infrastruktura.NajitKolej("1"), osobni.Kolej);
-            Assert.Same(infrastruktura.NajitKolej("K1"), osobni.OdjedovaKolej);
+            Assert.Same(infrastruktura.NajitKolej("K1"), osobni.OdjezdovaKolej);
             var dny = osobni.Omezeni.Single();
             Assert.Equal(OperaceVlak.Zadna, dny.Operace);
             Assert.Equal(new[] { 1, 2, 3, 4, 5 }, dny.Dny);
