@@ -18,9 +18,9 @@ namespace SimulacniJadro
 
             // Premistovani needs both posts: Hold goes to the central post, the finished result
             // back to the manager.
-            Komponent<TIdentifikator, TDelka> k = new Premistovani<TIdentifikator, TDelka>(Adresati.Premistovani);
-            (k as Premistovani<TIdentifikator, TDelka>).CentralniPosta = centralniPosta;
-            (k as Premistovani<TIdentifikator, TDelka>).ManazerPosta = manazer.PrijmoutZpravu;
+            Premistovani<TIdentifikator, TDelka> k = new Premistovani<TIdentifikator, TDelka>(Adresati.Premistovani);
+            k.CentralniPosta = centralniPosta;
+            k.ManazerPosta = manazer.PrijmoutZpravu;
             seznamKomponentu.RegistraceKomponentu(k.Id, k, k.PrijmoutZpravu);
         }
     }

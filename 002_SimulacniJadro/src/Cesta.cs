@@ -301,11 +301,11 @@ namespace SimulacniJadro
                     // On the last track, the joint the train enters by decides which stopping
                     // point applies; a stopping point of zero means none, and the full length is
                     // used.
-                    if ((object)item.Value.Prvni == (object)item.Key.Odkud && item.Key.BodZastaveniOdkudKam.ToDouble(new CultureInfo("cs-CZ")) != 0)
+                    if (item.Value.Prvni == item.Key.Odkud && item.Key.BodZastaveniOdkudKam.ToDouble(new CultureInfo("cs-CZ")) != 0)
                     {
                         vzdalenost = vzdalenost + item.Key.BodZastaveniOdkudKam.ToDouble(new CultureInfo("cs-CZ"));
                     }
-                    else if ((object)item.Value.Prvni == (object)item.Key.Kam && item.Key.BodZastaveniKamOdkud.ToDouble(new CultureInfo("cs-CZ")) != 0)
+                    else if (item.Value.Prvni == item.Key.Kam && item.Key.BodZastaveniKamOdkud.ToDouble(new CultureInfo("cs-CZ")) != 0)
                     {
                         vzdalenost = vzdalenost + item.Key.BodZastaveniKamOdkud.ToDouble(new CultureInfo("cs-CZ"));
                     }

@@ -10,10 +10,6 @@ namespace SimulacniJadro
     class DoubleKeyDictionary<TKey1, TKey2, TValue> : IEnumerable<DoubleKeyPairValue<TKey1, TKey2, TValue>>, IEquatable<DoubleKeyDictionary<TKey1, TKey2, TValue>>
     {
         /// <summary>
-        /// Vnitřní slovník
-        /// </summary>
-        private Dictionary<TKey2, TValue> innerDictionary;
-        /// <summary>
         /// Vnější slovník
         /// </summary>
         private Dictionary<TKey1, Dictionary<TKey2, TValue>> OuterDictionary { get; set; }
@@ -51,9 +47,9 @@ namespace SimulacniJadro
             }
             else //pokud vnější slovník klíčem neobsahuje
             {
-                // The field is used only as a temporary. Each new first key gets a fresh inner
-                // dictionary that is not shared with other keys.
-                innerDictionary = new Dictionary<TKey2, TValue>(); //vytvářím nový vnitřní slovník
+                // Each new first key gets a fresh inner dictionary that is not shared with other
+                // keys.
+                Dictionary<TKey2, TValue> innerDictionary = new Dictionary<TKey2, TValue>(); //vytvářím nový vnitřní slovník
                 innerDictionary[key2] = value; //a do něj prvek s daným klíčem
                 OuterDictionary.Add(key1, innerDictionary); //a vnější slovník obsahuje svůj vnější prvek s daným klíčem
             }

@@ -113,7 +113,7 @@ namespace SimulacniJadro
                         case KodZpravy.KonecObsluhy:
                             // The collected link only releases the stored pair; the departure uses
                             // the train from the servicing reply.
-                            novaZprava = VyzvednoutSouvisejiciZpravu(zprava);
+                            VyzvednoutSouvisejiciZpravu(zprava);
                             novaZprava = new Zprava(TypZpravy.Request, KodZpravy.OdjezdVlaku, Adresati.AgentDispecer,
                                                     Adresati.AgentPohyby, zprava.Data);
 
@@ -126,7 +126,7 @@ namespace SimulacniJadro
                         case KodZpravy.OdjezdVlaku:
                             // Departure ends the chain, so no reply is generated and nothing new
                             // is stored.
-                            tmpZprava = novaZprava = VyzvednoutSouvisejiciZpravu(zprava);
+                            VyzvednoutSouvisejiciZpravu(zprava);
                             novaZprava = new Zprava(TypZpravy.Notice, KodZpravy.OdjezdVlaku, Adresati.AgentDispecer,
                                                     Adresati.AgentOkoli, zprava.Data);
 

@@ -39,10 +39,8 @@ namespace SimulacniJadro
             Boolean existujeKam1 = false;
             Boolean existujeKam2 = false;
 
-            Vrchol<TIdentifikator> s;
-            foreach (Vrchol<TIdentifikator> v in graf.Vrcholy)
+            foreach (Vrchol<TIdentifikator> s in graf.Vrcholy)
             {
-                s = v;
                 vzdalenosti[s] = Double.MaxValue;
                 predchudci[s] = null;
             }
@@ -70,9 +68,8 @@ namespace SimulacniJadro
                 if (!existujeKam2 && u.Data == kam.Kam) { existujeKam2 = true; }
                 if (existujeKam1 && existujeKam2) { break; }
 
-                foreach (Vrchol<TIdentifikator> s1 in graf.Sousedi(u.Data))
+                foreach (Vrchol<TIdentifikator> s in graf.Sousedi(u.Data))
                 {
-                    s = s1;
                     h = graf.ZiskatHranu(u.Data, s);
 
                     // kolej je rezervována pro jiný vlak
