@@ -6,7 +6,7 @@ using SimulacniJadro;
 namespace AnimacniJadroLib
 {
     /// <summary>
-    /// potomek tøídy Infrastruktura specificky pro ovládání a kreslení
+    /// potomek třídy Infrastruktura specificky pro ovládání a kreslení
     /// </summary>
     public class InfrastrukturaView : Infrastruktura<PointF, double>
     {
@@ -19,7 +19,7 @@ namespace AnimacniJadroLib
 
         /// <summary>
         /// privátní konstruktor instance infratruktury
-        /// - vyuíití správce singletonù
+        /// - využití správce singletonů
         /// </summary>
         private InfrastrukturaView()
             : base()
@@ -37,9 +37,9 @@ namespace AnimacniJadroLib
             infrastrukturaView = null;
         }
         /// <summary>
-        /// vrací prostøednicvím návratové hodnoty jedinou existující instància infratruktury
+        /// vrací prostřednicvím návratové hodnoty jedinou existující instanci infratruktury
         /// </summary>
-        /// <returns>jedináèek infrastruktury</returns>
+        /// <returns>jedináček infrastruktury</returns>
         public static InfrastrukturaView GetInfrastrukturuView()
         {
             if (infrastrukturaView == null)
@@ -49,7 +49,7 @@ namespace AnimacniJadroLib
             return infrastrukturaView;
         }
         /// <summary>
-        /// pøidání nástupiště do infrastruktury
+        /// přidání nástupiště do infrastruktury
         /// </summary>
         /// <param name="nastupiste"></param>
         public void PridatNastupiste(NastupisteView nastupiste)
@@ -70,7 +70,7 @@ namespace AnimacniJadroLib
             }
         }
         /// <summary>
-        /// zpùsob na odebrání nástupištì z infrastruktury
+        /// způsob na odebrání nástupiště z infrastruktury
         /// </summary>
         /// <param name="nastupiste"></param>
         public void VymazNastupiste(NastupisteView nastupiste)
@@ -79,11 +79,11 @@ namespace AnimacniJadroLib
         }
 
         /// <summary>
-        /// metoda najde kolej dle dvou bodù kolejí nebo pøi nenalezení vrací null
+        /// metoda najde kolej dle dvou bodů kolejí nebo při nenalezení vrací null
         /// </summary>
-        /// <param name="b1">pøíslušný bod1</param>
-        /// <param name="b2">pøíslušný bod2</param>
-        /// <returns>referenci na kolej z úèastí úseèky</returns>
+        /// <param name="b1">příslušný bod1</param>
+        /// <param name="b2">příslušný bod2</param>
+        /// <returns>referenci na kolej z účastí úsečky</returns>
         public bool VratKolej(PointF b1, PointF b2, out KolejView kolej)
         {
             kolej = null;
@@ -161,7 +161,7 @@ namespace AnimacniJadroLib
         }
 
         /// <summary>
-        /// nalezení pøíslušného nastupištì
+        /// nalezení příslušného nastupiště
         /// </summary>
         /// <param name="b1"></param>
         /// <returns></returns>
@@ -209,10 +209,10 @@ namespace AnimacniJadroLib
         }
 
         /// <summary>
-        /// pro vybrání z infrastruktury pro výpoèet
-        /// dále jen pøíprava pro potomky
+        /// pro vybrání z infrastruktury pro výpočet
+        /// dále jen příprava pro potomky
         /// 
-        /// dùležité pouze pro spoje kvùli grafu
+        /// důležité pouze pro spoje kvůli grafu
         /// </summary>
         /// <returns></returns>
         public List<Spoj<PointF>> VratSeznamSpoju()
@@ -220,7 +220,7 @@ namespace AnimacniJadroLib
             // Each track adds both of its end joints. A joint shared by several tracks is added
             // once per track, so the list can hold duplicates.
             List<Spoj<PointF>> malyGraf = new List<Spoj<PointF>>();
-            foreach (KolejView x in Koleje) // pøevedení do "malého" grafù
+            foreach (KolejView x in Koleje) // převedení do "malého" grafů
             {
                 malyGraf.Add(x.Odkud);
                 malyGraf.Add(x.Kam);
@@ -279,7 +279,7 @@ namespace AnimacniJadroLib
             return false;
         }
         /// <summary>
-        /// Seznam nástupišt pro serializaci
+        /// Seznam nástupišť pro serializaci
         /// </summary>
         public IEnumerable<NastupisteView> SeznamNastupist
         {

@@ -4,12 +4,12 @@ using SimulacniJadro;
 namespace AnimacniJadroLib
 {
     /// <summary>
-    /// Parametrizovaný potomek koleje, inicializace koleje na souøadnicích
+    /// Parametrizovaný potomek koleje, inicializace koleje na souřadnicích
     /// </summary>
     public class KolejView : Kolej<PointF, double>
     {
         /// <summary>
-        /// pomocná promìnna na znak, je-li kolej ohnutá v pohledu !!!
+        /// pomocná proměnna na znak, je-li kolej ohnutá v pohledu !!!
         /// </summary>
         private bool _jeOhnuta;
         /// <summary>
@@ -29,7 +29,7 @@ namespace AnimacniJadroLib
         }
 
         /// <summary>
-        /// Úhel sklonu koleje - smìr obsazování
+        /// Úhel sklonu koleje - směr obsazování
         /// </summary>
         public double Uhel
         {
@@ -71,7 +71,7 @@ namespace AnimacniJadroLib
         }
 
         /// <summary>
-        /// pro vyuití v pohledu a vytvoøeném editoru koleje
+        /// pro využití v pohledu a vytvořeném editoru koleje
         /// </summary>
         /// <returns></returns>
         public PointF GetPocatekKoleje()
@@ -88,7 +88,7 @@ namespace AnimacniJadroLib
         }
 
         /// <summary>
-        /// metoda pomocí nahrazení použita v potomcích, aby nemìly parametr jako celek
+        /// metoda pomocí nahrazení použita v potomcích, aby neměly parametr jako celek
         /// </summary>
         /// <param name="bod"></param>
         /// <returns></returns> 
