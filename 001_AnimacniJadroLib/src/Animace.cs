@@ -72,7 +72,7 @@ namespace AnimacniJadroLib
             // 15 gives slots 40, 20, 5.
             double nova_poloha = pocatek;
             poloha[length - 1] = nova_poloha;
-            for (int i = (int)length - 2; i >= 0; i--)
+            for (int i = length - 2; i >= 0; i--)
             {
                 nova_poloha += souprava[i].Delka;
                 poloha[i] = nova_poloha;
@@ -194,7 +194,6 @@ namespace AnimacniJadroLib
             PointF body = new PointF(0,0);
             PointF body2 = new PointF(0, 0);
             GeometFce geo = new GeometFce();
-            VykreslObjektu vy = new VykreslObjektu();
             for (int x = 0; x < poloha.Length; x++)
             {
                 aktual = trasa.VratKolej(indexKoleje[x]);
@@ -388,7 +387,7 @@ namespace AnimacniJadroLib
             // tracks of that switch.
             for (int j2 = indexKoleje[indexKoleje.Length - 1]; j2 < trasa.Pocet; j2++)
             {
-                if ((object)trasa.VratKolej(j2).PrislusnostKVyhybce != null)
+                if (trasa.VratKolej(j2).PrislusnostKVyhybce != null)
                 {
                     foreach (KolejView kolaa in trasa.VratKolej(j2).PrislusnostKVyhybce.Koleje)
                     {
@@ -430,7 +429,7 @@ namespace AnimacniJadroLib
             // If the departure route starts by reversing over the tracks under the train, the
             // train is re-placed on the new route from its front; otherwise the new tracks are
             // appended after that span.
-            if ((object)trasa.VratKolej(trasa.Pocet - 1 - rozdilInd).Odkud == (object)trat.VratKolej(rozdilInd).Kam)
+            if (trasa.VratKolej(trasa.Pocet - 1 - rozdilInd).Odkud == trat.VratKolej(rozdilInd).Kam)
             {
                 // Distance from the front point to the end of its track; it becomes the rear
                 // offset on the reversed route.

@@ -89,7 +89,7 @@ namespace AnimacniJadroLib
                     if (aktualniCasSimulace > casNavyseni)
                         return;
                     // About 50 ms per frame; pause is checked only between frames.
-                    Thread.Sleep(50);
+                    Thread.Sleep(RozhraniAnimace.IntervalTimeru);
                     while (isPauza && !zastavit)
                     {
                         Thread.Sleep(500);

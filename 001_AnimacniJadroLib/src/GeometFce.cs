@@ -34,10 +34,10 @@ namespace AnimacniJadroLib
             { 
                 // Vectors with Y ≤ 0 take the reflex angle, so a vector pointing straight along +X
                 // returns 2π instead of 0.
-                uhel = 6.283185307179586 - Math.Acos(bs.X/cela_delka);
-                if (Double.IsNaN(uhel)) return 6.283185307179586;
+                uhel = 2 * Math.PI - Math.Acos(bs.X/cela_delka);
+                if (Double.IsNaN(uhel)) return 2 * Math.PI;
                 else
-                    return 6.283185307179586 - Math.Acos(bs.X / cela_delka);
+                    return 2 * Math.PI - Math.Acos(bs.X / cela_delka);
             }
         }
 

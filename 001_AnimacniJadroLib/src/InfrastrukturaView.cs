@@ -313,49 +313,40 @@ namespace AnimacniJadroLib
             // come first, then reserved, then occupied, then platforms. An occupied track
             // therefore shows its occupied colour even if it is also reserved.
             VykreslObjektu vyk = new VykreslObjektu();
-            foreach (Kolej<PointF, double> kol in Koleje)
+            // The loops cast to the View types and throw InvalidCastException if the base
+            // collections ever hold tracks or switches that are not View types.
+            foreach (KolejView kol in Koleje)
             {
-                // These casts throw InvalidCastException if the base collections ever hold tracks
-                // or switches that are not View types.
-                KolejView a = (KolejView)kol;
-                vyk.VykresliKolej(g, a, kresBody);
+                vyk.VykresliKolej(g, kol, kresBody);
             }
-            foreach (Vyhybka<PointF, double> vyh in Vyhybky)
+            foreach (VyhybkaView vyh in Vyhybky)
             {
-                VyhybkaView x = (VyhybkaView)vyh;
-                foreach (Kolej<PointF, double> kol in x.Koleje)
+                foreach (KolejView kol in vyh.Koleje)
                 {
-                    KolejView a = (KolejView)kol;
-                    vyk.VykresliKolej(g, a, kresBody);
+                    vyk.VykresliKolej(g, kol, kresBody);
                 }
             }
 
-            foreach (Kolej<PointF, double> kol in RezervovaneKoleje)
+            foreach (KolejView kol in RezervovaneKoleje)
             {
-                KolejView a = (KolejView)kol;
-                vyk.VykresliRezerKolej(g, a);
+                vyk.VykresliRezerKolej(g, kol);
             }
-            foreach (Vyhybka<PointF, double> vyh in RezervovaneVyhybky)
+            foreach (VyhybkaView vyh in RezervovaneVyhybky)
             {
-                VyhybkaView x = (VyhybkaView)vyh;
-                foreach (Kolej<PointF, double> kol in x.Koleje)
+                foreach (KolejView kol in vyh.Koleje)
                 {
-                    KolejView a = (KolejView)kol;
-                    vyk.VykresliRezerKolej(g, a);
+                    vyk.VykresliRezerKolej(g, kol);
                 }
             }
-            foreach (Kolej<PointF, double> kol in ObsazeneKoleje)
+            foreach (KolejView kol in ObsazeneKoleje)
             {
-                KolejView a = (KolejView)kol;
-                vyk.VykresliObsazKolej(g, a);
+                vyk.VykresliObsazKolej(g, kol);
             }
-            foreach (Vyhybka<PointF, double> vyh in ObsazeneVyhybky)
+            foreach (VyhybkaView vyh in ObsazeneVyhybky)
             {
-                VyhybkaView x = (VyhybkaView)vyh;
-                foreach (Kolej<PointF, double> kol in x.Koleje)
+                foreach (KolejView kol in vyh.Koleje)
                 {
-                    KolejView a = (KolejView)kol;
-                    vyk.VykresliObsazKolej(g, a);
+                    vyk.VykresliObsazKolej(g, kol);
                 }
             }
 
