@@ -165,10 +165,10 @@ namespace AnimacniJadroLib
                         indexKoleje[x]++;
                         aktual = trasa.VratKolej(indexKoleje[x]);
                         poloha[x] = poloha[x] - delkaAktual;
-                        GeometFce ff = new GeometFce();
+                        GeometFce geo = new GeometFce();
                         // Length of the new track is recomputed from its end points rather than
                         // taken from Delka, so curved tracks use chord length here.
-                        delkaAktual = ff.VratVelikost(aktual.GetPocatekKoleje(), aktual.GetKonecKoleje());
+                        delkaAktual = geo.VratVelikost(aktual.GetPocatekKoleje(), aktual.GetKonecKoleje());
                     }
                     else break;
                 }
@@ -306,9 +306,9 @@ namespace AnimacniJadroLib
             vozidlo.VykreslitVuz(graf, p);
             if (souprava.jeZpozdeny)
             {
-                VykreslitVozidlo vvv = new VykreslitVozidlo();
-                PointF[] xx = { BP, BL, BM, BR };
-                vvv.ObVlak(graf.Invoke(), xx);
+                VykreslitVozidlo vykreslitVozidlo = new VykreslitVozidlo();
+                PointF[] rohy = { BP, BL, BM, BR };
+                vykreslitVozidlo.ObVlak(graf.Invoke(), rohy);
             }
             return BK;
         }
@@ -362,7 +362,7 @@ namespace AnimacniJadroLib
         }
         public void SmazVlak(NovyGraphics graf)
         {
-            KolejView overit, overito;
+            KolejView kolejBodu1, kolejBodu2;
             PointF body1, body2;
             GeometFce geo = new GeometFce();
             VykreslObjektu vy = new VykreslObjektu();
@@ -370,10 +370,10 @@ namespace AnimacniJadroLib
             // width plus 3 on each side.
             for (int j = 0; j < poloha.Length - 1; j++)
             {
-                overit = trasa.VratKolej(indexKoleje[j]);
-                body1 = geo.UrciBod_R(overit.GetPocatekKoleje(), overit.Uhel, poloha[j]);
-                overito = trasa.VratKolej(indexKoleje[j+1]);
-                body2 = geo.UrciBod_R(overito.GetPocatekKoleje(), overito.Uhel, poloha[j+1]);
+                kolejBodu1 = trasa.VratKolej(indexKoleje[j]);
+                body1 = geo.UrciBod_R(kolejBodu1.GetPocatekKoleje(), kolejBodu1.Uhel, poloha[j]);
+                kolejBodu2 = trasa.VratKolej(indexKoleje[j+1]);
+                body2 = geo.UrciBod_R(kolejBodu2.GetPocatekKoleje(), kolejBodu2.Uhel, poloha[j+1]);
                 double uhel = geo.UhelAB_R(body1, body2);
                 double vsir = souprava[souprava.VratPocet() - 1].Sirka;
                 PointF BC = geo.UrciBod_R(body1, uhel + Math.PI / 2, vsir / 2 + 3);
@@ -389,9 +389,9 @@ namespace AnimacniJadroLib
             {
                 if (trasa.VratKolej(j2).PrislusnostKVyhybce != null)
                 {
-                    foreach (KolejView kolaa in trasa.VratKolej(j2).PrislusnostKVyhybce.Koleje)
+                    foreach (KolejView kolejVyhybky in trasa.VratKolej(j2).PrislusnostKVyhybce.Koleje)
                     {
-                        vy.VykresliObsazKolej(graf.Invoke(), kolaa);
+                        vy.VykresliObsazKolej(graf.Invoke(), kolejVyhybky);
                     }
                 }
                 else

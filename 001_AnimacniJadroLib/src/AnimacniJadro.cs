@@ -114,7 +114,7 @@ namespace AnimacniJadroLib
         /// <summary>
         /// Nastaví vše na výchozí hodnotu tak, aby se simulace mohla spustit
         /// </summary>
-        public void ZpustitAnimaci()
+        public void SpustitAnimaci()
         {
             isPauza = false;
             zastavit = false;

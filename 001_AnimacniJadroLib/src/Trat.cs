@@ -41,36 +41,36 @@ namespace AnimacniJadroLib
                 seznamKoleji = new List<KolejView>(cesta.PocetKoleji);
                 KolejView kol;
                 GeometFce geo = new GeometFce();
-                foreach (KolejView ma in cesta.Koleje)
+                foreach (KolejView kolejCesty in cesta.Koleje)
                 {
                     // Orients every track so Odkud is the end matching PosledniSmer.Prvni;
                     // reversed tracks swap stop points and Bezier control points too.
-                    if (geo.JeBodTotozny(ma.Odkud.Identifikator, cesta.PosledniSmer.Prvni.Identifikator))
+                    if (geo.JeBodTotozny(kolejCesty.Odkud.Identifikator, cesta.PosledniSmer.Prvni.Identifikator))
                     {
-                        kol = new KolejView(ma.Odkud, ma.Kam);
-                        kol.BodZastaveniOdkudKam = ma.BodZastaveniOdkudKam;
-                        kol.BodZastaveniKamOdkud = ma.BodZastaveniKamOdkud;
-                        if (ma.JeOhnuta)
+                        kol = new KolejView(kolejCesty.Odkud, kolejCesty.Kam);
+                        kol.BodZastaveniOdkudKam = kolejCesty.BodZastaveniOdkudKam;
+                        kol.BodZastaveniKamOdkud = kolejCesty.BodZastaveniKamOdkud;
+                        if (kolejCesty.JeOhnuta)
                         {
                             kol.JeOhnuta = true;
-                            kol.PomBody[0] = ma.PomBody[0];
-                            kol.PomBody[1] = ma.PomBody[1];
+                            kol.PomBody[0] = kolejCesty.PomBody[0];
+                            kol.PomBody[1] = kolejCesty.PomBody[1];
                         }
                     }
                     else
                     {
-                        kol = new KolejView(ma.Kam, ma.Odkud);
-                        kol.BodZastaveniOdkudKam = ma.BodZastaveniKamOdkud;
-                        kol.BodZastaveniKamOdkud = ma.BodZastaveniOdkudKam;
-                        if (ma.JeOhnuta)
+                        kol = new KolejView(kolejCesty.Kam, kolejCesty.Odkud);
+                        kol.BodZastaveniOdkudKam = kolejCesty.BodZastaveniKamOdkud;
+                        kol.BodZastaveniKamOdkud = kolejCesty.BodZastaveniOdkudKam;
+                        if (kolejCesty.JeOhnuta)
                         {
                             kol.JeOhnuta = true;
-                            kol.PomBody[0] = ma.PomBody[1];
-                            kol.PomBody[1] = ma.PomBody[0];
+                            kol.PomBody[0] = kolejCesty.PomBody[1];
+                            kol.PomBody[1] = kolejCesty.PomBody[0];
                         }
                     }
-                    kol.PrislusnostKVyhybce = ma.PrislusnostKVyhybce;
-                    kol.Oznaceni = ma.Oznaceni;
+                    kol.PrislusnostKVyhybce = kolejCesty.PrislusnostKVyhybce;
+                    kol.Oznaceni = kolejCesty.Oznaceni;
                     seznamKoleji.Add(kol);
                 }
             }
@@ -108,7 +108,7 @@ namespace AnimacniJadroLib
                 if (testKoleji)
                 {
                     if (!existKolejVTrati(trat.VratKolej(j)))
-                        konrolaSmeruPridaneKoleje(trat.VratKolej(j));
+                        kontrolaSmeruPridaneKoleje(trat.VratKolej(j));
                 }
                 else
                     seznamKoleji.Add(trat.VratKolej(j));
@@ -133,7 +133,7 @@ namespace AnimacniJadroLib
             return false;
         }
 
-        private void konrolaSmeruPridaneKoleje(KolejView kolej)
+        private void kontrolaSmeruPridaneKoleje(KolejView kolej)
         {
             GeometFce geo = new GeometFce();
             // A track joining the current end forwards is appended as it is, one joining it

@@ -208,7 +208,7 @@ namespace SimVlakovehoNadrazi
         {
             if (dsj != null && asj != null)
             {
-                this.asj.ZpustitAnimaci();
+                this.asj.SpustitAnimaci();
                 pauzaSimulace();
             }
         }
@@ -225,7 +225,7 @@ namespace SimVlakovehoNadrazi
             {
                 MessageBox.Show("Simulace už běží.", "Info", MessageBoxButtons.OK, MessageBoxIcon.Information);
             } else if (InicializeceSimulace(g)) {
-                this.asj.ZpustitAnimaci();
+                this.asj.SpustitAnimaci();
                 this.beziAnimace = true;
                 vlakno = new Thread(new ThreadStart(this.PustitDSJ));
                 vlakno.IsBackground = true;
@@ -246,7 +246,7 @@ namespace SimVlakovehoNadrazi
             // runs initialisation.
             if (sputenKrokAnimace)
             {
-                this.asj.ZpustitAnimaci();
+                this.asj.SpustitAnimaci();
                 vlakno = new Thread(new ThreadStart(this.PustitKrokDSJ));
                 vlakno.IsBackground = true;
                 vlakno.Start();

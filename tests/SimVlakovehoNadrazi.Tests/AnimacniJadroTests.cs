@@ -80,7 +80,7 @@ namespace SimVlakovehoNadrazi.Tests
             RozhraniAnimace.vypisVlakuVSystemu = (v, cas) => { };
             var aj = new AnimacniJadro(() => platno, cas => { });
             aj.PredatDSJ(dsj);
-            aj.ZpustitAnimaci();
+            aj.SpustitAnimaci();
             aj.PozastavitAnimaci();
             var krok = new Thread(() => aj.KrokAnimacnihoJadra(TimeSpan.FromMinutes(1))) { IsBackground = true };
             krok.Start();
@@ -88,7 +88,7 @@ namespace SimVlakovehoNadrazi.Tests
 
             aj.ZastavitAnimaci();
             bool skoncil = krok.Join(2000);
-            aj.ZpustitAnimaci();
+            aj.SpustitAnimaci();
 
             Assert.True(skoncil);
         }
