@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using SimulacniJadro;
-
-using PointD = System.Drawing.PointF;
-using NumD = System.Double;
 
 namespace SimVlakovehoNadrazi
 {
@@ -35,7 +33,7 @@ namespace SimVlakovehoNadrazi
         private Button buttonPridat;
         private Button buttonVymazat;
 
-        private Infrastruktura<PointD,NumD> infrastruktura;
+        private Infrastruktura<PointF, double> infrastruktura;
 
         protected override void Dispose(bool disposing)
         {
@@ -305,7 +303,7 @@ namespace SimVlakovehoNadrazi
 
         private System.ComponentModel.IContainer components = null;
     
-        public DefiniceSmeruDialog(Infrastruktura<PointD,NumD> infrastruktura)
+        public DefiniceSmeruDialog(Infrastruktura<PointF, double> infrastruktura)
         {
             InitializeComponent();
             // The designer size becomes the minimum, so the anchored lists can only grow.
@@ -494,9 +492,9 @@ namespace SimVlakovehoNadrazi
                 infrastruktura.SmazatSmery();
                 for (int i = 0; i < listBoxPocatecniKolej.Items.Count; i++)
                 {
-                    infrastruktura.PridatSmer((Kolej<PointD,NumD>)listBoxPocatecniKolej.Items[i],
-                                              (Kolej<PointD,NumD>)listBoxCilovaKolej.Items[i],
-                                              (NumD)listBoxRychlost.Items[i]);
+                    infrastruktura.PridatSmer((Kolej<PointF, double>)listBoxPocatecniKolej.Items[i],
+                                              (Kolej<PointF, double>)listBoxCilovaKolej.Items[i],
+                                              (double)listBoxRychlost.Items[i]);
                 }
             }
         }

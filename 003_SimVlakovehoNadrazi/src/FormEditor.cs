@@ -22,7 +22,7 @@ namespace SimVlakovehoNadrazi
         List<PointF> seznamBodu = new List<PointF>();
         List<KolejView> seznamKoleji = new List<KolejView>();
               
-        InfrastrukturaView infrasturturaView;
+        InfrastrukturaView infrastrukturaView;
 
         VyberVolby volba = VyberVolby.nic;     //vybraná volba
 
@@ -41,10 +41,10 @@ namespace SimVlakovehoNadrazi
             // Mono sizes a toolbar text box to its text, so the designer width is kept as its minimum.
             foreach (ToolStripTextBox textBox in toolStrip1.Items.OfType<ToolStripTextBox>())
                 textBox.TextBox.MinimumSize = new Size(textBox.Width, 0);
-            infrasturturaView = InfrastrukturaView.GetInfrastrukturuView();
+            infrastrukturaView = InfrastrukturaView.GetInfrastrukturuView();
             AktualizujVelikostPlatna();
 
-            seznamSpoju = infrasturturaView.VratSeznamSpoju();
+            seznamSpoju = infrastrukturaView.VratSeznamSpoju();
             iniRadaNaPoc();
             
         }
@@ -99,7 +99,7 @@ namespace SimVlakovehoNadrazi
             //nelze ukotvit do koleje která je ještě v testovanině
 
             //zkoušíme nalézt stávající bod nalezený v celé infrastruktuře
-            return infrasturturaView.VratBod(ref bod);
+            return infrastrukturaView.VratBod(ref bod);
         }
 
         private void pictureBox_MouseMove(object sender, MouseEventArgs e)
@@ -277,7 +277,7 @@ namespace SimVlakovehoNadrazi
                     //výhybka
                     VyhybkaView vyh = new VyhybkaView(seznamKoleji);
                     vyh.Oznaceni = toolStripTextBoxOznaceni.Text;
-                    infrasturturaView.PridatVyhybku(vyh);
+                    infrastrukturaView.PridatVyhybku(vyh);
 
                     volba = VyberVolby.nic;
                     listBoxRada.Items.Insert(0, "Výhybka " + vyh.Oznaceni + " uložena.");
@@ -294,7 +294,7 @@ namespace SimVlakovehoNadrazi
                     // unzoomed first.
                     nastup.BodTextu = vratNovyBod(e.Location);
 
-                    infrasturturaView.PridatNastupiste(nastup);
+                    infrastrukturaView.PridatNastupiste(nastup);
 
                     listBoxRada.Items.Insert(0, "Nástupiště " + nastup.Nazev + " uloženo.");
 
@@ -315,7 +315,7 @@ namespace SimVlakovehoNadrazi
                                                 InfrastrukturaUkladani.VratSpoj(seznamBodu[1], ref seznamSpoju));               
 
                 kol.Oznaceni = toolStripTextBoxOznaceni.Text;
-                infrasturturaView.PridatKolej(kol);
+                infrastrukturaView.PridatKolej(kol);
 
                 editovanKolej = kol;
 
@@ -366,7 +366,7 @@ namespace SimVlakovehoNadrazi
                 //obsluha editace 
                 if(volba == VyberVolby.editKoleje)
                 {
-                    if(infrasturturaView.VratKolej(seznamBodu[0], seznamBodu[1], out editovanKolej))
+                    if(infrastrukturaView.VratKolej(seznamBodu[0], seznamBodu[1], out editovanKolej))
                     {
                         listBoxRada.Items.Insert(0, "Kolej " + editovanKolej.Oznaceni + " delka " + editovanKolej.Delka.ToString());
                         if (editovanKolej.PrislusnostKVyhybce != null)
@@ -389,7 +389,7 @@ namespace SimVlakovehoNadrazi
                 {
                     KolejView souv;
 
-                    if(infrasturturaView.VratKolej(seznamBodu[0], seznamBodu[1], out souv))
+                    if(infrastrukturaView.VratKolej(seznamBodu[0], seznamBodu[1], out souv))
                     {
                         editovanKolej.SouvisejiciKolej = souv;                    
                         listBoxRada.Items.Insert(0, "Kolej " + souv.Oznaceni + " přiřazena");
@@ -450,7 +450,7 @@ namespace SimVlakovehoNadrazi
                 //přejmenování koleje
                 if(volba == VyberVolby.prejmKolej)
                 {
-                    if (infrasturturaView.VratKolej(seznamBodu[0], seznamBodu[1], out editovanKolej))
+                    if (infrastrukturaView.VratKolej(seznamBodu[0], seznamBodu[1], out editovanKolej))
                     {
                         editovanKolej.Oznaceni = toolStripTextBoxOznaceni.Text;
                         listBoxRada.Items.Insert(0, "Kolej přejmenovaná na " + editovanKolej.Oznaceni );
@@ -469,7 +469,7 @@ namespace SimVlakovehoNadrazi
                 {
                     VyhybkaView vyh;
 
-                    if (infrasturturaView.VratVyhybku(seznamBodu[0], seznamBodu[1], out vyh))
+                    if (infrastrukturaView.VratVyhybku(seznamBodu[0], seznamBodu[1], out vyh))
                     {
                         vyh.Oznaceni = toolStripTextBoxOznaceni.Text;
                         listBoxRada.Items.Insert(0, "Vyhýbka přejmenovaná na " + vyh.Oznaceni );
@@ -486,7 +486,7 @@ namespace SimVlakovehoNadrazi
                 if(volba == VyberVolby.prejmNastup)
                 {
                     NastupisteView nastup;
-                    if(infrasturturaView.VratNastupiste(seznamBodu[0], out nastup))
+                    if(infrastrukturaView.VratNastupiste(seznamBodu[0], out nastup))
                     {
                         nastup.Nazev = toolStripTextBoxOznaceni.Text;
                         nastup.BodTextu = seznamBodu[0];
@@ -508,9 +508,9 @@ namespace SimVlakovehoNadrazi
                 {
                     NastupisteView nastup;
 
-                    if (infrasturturaView.VratNastupiste(seznamBodu[0], out nastup))
+                    if (infrastrukturaView.VratNastupiste(seznamBodu[0], out nastup))
                     {
-                        infrasturturaView.VymazNastupiste(nastup);
+                        infrastrukturaView.VymazNastupiste(nastup);
                         listBoxRada.Items.Insert(0, "Nástupiště vymazáno");
                     }
                     else
@@ -526,11 +526,11 @@ namespace SimVlakovehoNadrazi
                 //maže spoj
                 if (volba == VyberVolby.vymazatKolej)
                 {
-                    KolejView col;
+                    KolejView kolej;
 
-                    if (infrasturturaView.VratKolej(seznamBodu[0], seznamBodu[1], out col))
+                    if (infrastrukturaView.VratKolej(seznamBodu[0], seznamBodu[1], out kolej))
                     {
-                        infrasturturaView.VymazKolej(col);
+                        infrastrukturaView.VymazKolej(kolej);
                         listBoxRada.Items.Insert(0, "Kolej vymazána");
                     }
                     else
@@ -582,7 +582,7 @@ namespace SimVlakovehoNadrazi
         public void vykresleniOblasti()
         {
             using (Graphics grafika = pictureBox.CreateGraphics())
-                infrasturturaView.VykresleniOblasti(grafika, true);
+                infrastrukturaView.VykresleniOblasti(grafika, true);
         }
 
         public void VymazaniPlochy()
@@ -602,7 +602,7 @@ namespace SimVlakovehoNadrazi
                 e.Graphics.DrawImage(imgPodklad, 0, 0);
             }
 
-            infrasturturaView.VykresleniOblasti(e.Graphics, true);
+            infrastrukturaView.VykresleniOblasti(e.Graphics, true);
         }
 
         private void toolStripButtonKolej_Click(object sender, EventArgs e)
@@ -743,7 +743,7 @@ namespace SimVlakovehoNadrazi
                 imgPodklad = Image.FromFile(openFileDialog.FileName);
                 Graphics g = pictureBox.CreateGraphics();
                 g.DrawImage(imgPodklad, 0, 0);
-                infrasturturaView.VykresleniOblasti(g, true);
+                infrastrukturaView.VykresleniOblasti(g, true);
                 g.Dispose();
              }
         }
@@ -802,7 +802,7 @@ namespace SimVlakovehoNadrazi
             int velikost;
             if (int.TryParse(toolStripTextBoxPosunOKolik.Text, out velikost))
             {
-                PosunInfratsruktury(velikost, 0);
+                PosunInfrastruktury(velikost, 0);
             }
             else
                 MessageBox.Show("Hodnota musí být kladné celé číslo.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -813,35 +813,35 @@ namespace SimVlakovehoNadrazi
         /// once only: they are first gathered without duplicates, and only then is each one moved.
         /// Moving them while walking the tracks would move a shared end twice.
         /// </summary>
-        private void PosunInfratsruktury(int x, int y)
+        private void PosunInfrastruktury(int x, int y)
         {
             List<Spoj<PointF>> kontrolniSezSpoju = new List<Spoj<PointF>>();
 
-            foreach (KolejView klej in infrasturturaView.Koleje)
+            foreach (KolejView kolej in infrastrukturaView.Koleje)
             {
-                pridatSpoj(klej.Odkud, ref kontrolniSezSpoju);
-                pridatSpoj(klej.Kam, ref kontrolniSezSpoju);
+                pridatSpoj(kolej.Odkud, ref kontrolniSezSpoju);
+                pridatSpoj(kolej.Kam, ref kontrolniSezSpoju);
 
                 // The bend control points belong to each track rather than to a shared junction,
                 // so they are moved right here.
-                if (klej.JeOhnuta)
+                if (kolej.JeOhnuta)
                 {
-                    klej.PomBody[0] = new PointF(klej.PomBody[0].X + x, klej.PomBody[0].Y + y);
-                    klej.PomBody[1] = new PointF(klej.PomBody[1].X + x, klej.PomBody[1].Y + y);
+                    kolej.PomBody[0] = new PointF(kolej.PomBody[0].X + x, kolej.PomBody[0].Y + y);
+                    kolej.PomBody[1] = new PointF(kolej.PomBody[1].X + x, kolej.PomBody[1].Y + y);
                 }
             }
 
-            foreach (VyhybkaView vyh in infrasturturaView.Vyhybky)
+            foreach (VyhybkaView vyh in infrastrukturaView.Vyhybky)
             {
-                foreach (KolejView klej in vyh.Koleje)
+                foreach (KolejView kolej in vyh.Koleje)
                 {
-                    pridatSpoj(klej.Odkud, ref kontrolniSezSpoju);
-                    pridatSpoj(klej.Kam, ref kontrolniSezSpoju);
+                    pridatSpoj(kolej.Odkud, ref kontrolniSezSpoju);
+                    pridatSpoj(kolej.Kam, ref kontrolniSezSpoju);
 
-                    if (klej.JeOhnuta)
+                    if (kolej.JeOhnuta)
                     {
-                        klej.PomBody[0] = new PointF(klej.PomBody[0].X + x, klej.PomBody[0].Y + y);
-                        klej.PomBody[1] = new PointF(klej.PomBody[1].X + x, klej.PomBody[1].Y + y);
+                        kolej.PomBody[0] = new PointF(kolej.PomBody[0].X + x, kolej.PomBody[0].Y + y);
+                        kolej.PomBody[1] = new PointF(kolej.PomBody[1].X + x, kolej.PomBody[1].Y + y);
                     }
                 }
             }
@@ -852,7 +852,7 @@ namespace SimVlakovehoNadrazi
                                                                 kontrolniSezSpoju[i].Identifikator.Y + y);
             }
 
-            foreach (NastupisteView nast in infrasturturaView.SeznamNastupist)
+            foreach (NastupisteView nast in infrastrukturaView.SeznamNastupist)
             {
                 nast.BodTextu = new PointF(nast.BodTextu.X + x, nast.BodTextu.Y + y);
                 // The list returned by getNastupiste is edited in place. The shift takes effect
@@ -891,7 +891,7 @@ namespace SimVlakovehoNadrazi
             int velikost;
             if (int.TryParse(toolStripTextBoxPosunOKolik.Text, out velikost))
             {
-                PosunInfratsruktury(0, velikost);
+                PosunInfrastruktury(0, velikost);
             }
             else
                 MessageBox.Show("Hodnota musí být kladné celé číslo.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -902,7 +902,7 @@ namespace SimVlakovehoNadrazi
             int velikost;
             if (int.TryParse(toolStripTextBoxPosunOKolik.Text, out velikost))
             {
-                PosunInfratsruktury(-1 * velikost, 0);
+                PosunInfrastruktury(-1 * velikost, 0);
             }
             else
                 MessageBox.Show("Hodnota musí být kladné celé číslo.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -913,7 +913,7 @@ namespace SimVlakovehoNadrazi
             int velikost;
             if (int.TryParse(toolStripTextBoxPosunOKolik.Text, out velikost))
             {
-                PosunInfratsruktury(0, -1 * velikost);
+                PosunInfrastruktury(0, -1 * velikost);
             }
             else
                 MessageBox.Show("Hodnota musí být kladné celé číslo.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);

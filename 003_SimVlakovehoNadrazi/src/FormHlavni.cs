@@ -48,7 +48,7 @@ namespace SimVlakovehoNadrazi
             RozhraniAnimace.BarvaObsazCesty = SettingsBarev.Default.BarvaObsazKoleji;
             RozhraniAnimace.BarvaObrysZpozVlaku = SettingsBarev.Default.BravaObrysVlaku;
             RozhraniAnimace.ZobrazovatAnimace = Settings.Default.SimulaceSAnimaci;
-            RizeniProgramu.GetInstance().NastavFunkciPauzi(ZmenaPauzy);
+            RizeniProgramu.GetInstance().NastavFunkciPauzy(ZmenaPauzy);
 
             InitializeComponent();
 
@@ -213,7 +213,7 @@ namespace SimVlakovehoNadrazi
         private void pictureBoxSim_MouseClick(object sender, MouseEventArgs e)
         {
             RizeniProgramu rizeni = RizeniProgramu.GetInstance();
-            if (rizeni.beziAnimace || rizeni.sputenKrokAnimace)
+            if (rizeni.beziAnimace || rizeni.spustenKrokAnimace)
             {
                 float zoom = RozhraniAnimace.ProcentniZobrazeni / 100f;
                 rizeni.VratNazevVlaku(new PointF(e.X / zoom, e.Y / zoom));

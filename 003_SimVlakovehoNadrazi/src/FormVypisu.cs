@@ -94,8 +94,8 @@ namespace SimVlakovehoNadrazi
             // the control's thread and blocks the caller until the line is written.
             if (this.richTextBox.InvokeRequired)
             {
-                updateRichTextBoxDelegate async = new updateRichTextBoxDelegate(VlozHlavniNadpis);
-                this.richTextBox.Invoke(async, new object[] { text });
+                updateRichTextBoxDelegate udelegat = new updateRichTextBoxDelegate(VlozHlavniNadpis);
+                this.richTextBox.Invoke(udelegat, new object[] { text });
             }
             else
             {
@@ -124,8 +124,8 @@ namespace SimVlakovehoNadrazi
         {
             if (this.richTextBox.InvokeRequired)
             {
-                updateRichTextBoxDelegate async = new updateRichTextBoxDelegate(VlozNadpis);
-                this.richTextBox.Invoke(async, new object[] { text });
+                updateRichTextBoxDelegate udelegat = new updateRichTextBoxDelegate(VlozNadpis);
+                this.richTextBox.Invoke(udelegat, new object[] { text });
             }
             else
             {
@@ -147,8 +147,8 @@ namespace SimVlakovehoNadrazi
         {
             if (this.richTextBox.InvokeRequired)
             {
-                updateRichTextBoxDelegate async = new updateRichTextBoxDelegate(VlozText);
-                this.richTextBox.Invoke(async, new object[] { text });
+                updateRichTextBoxDelegate udelegat = new updateRichTextBoxDelegate(VlozText);
+                this.richTextBox.Invoke(udelegat, new object[] { text });
             }
             else
             {
@@ -174,8 +174,8 @@ namespace SimVlakovehoNadrazi
         {
             if (this.richTextBox.InvokeRequired)
             {
-                updateRichTextBoxDelegate async = new updateRichTextBoxDelegate(VlozTextCer);
-                this.richTextBox.Invoke(async, new object[] { text });
+                updateRichTextBoxDelegate udelegat = new updateRichTextBoxDelegate(VlozTextCer);
+                this.richTextBox.Invoke(udelegat, new object[] { text });
             }
             else
             {
@@ -198,8 +198,8 @@ namespace SimVlakovehoNadrazi
         {
             if (this.richTextBox.InvokeRequired)
             {
-                updateRichTextBoxDelegate async = new updateRichTextBoxDelegate(VlozTextZel);
-                this.richTextBox.Invoke(async, new object[] { text});
+                updateRichTextBoxDelegate udelegat = new updateRichTextBoxDelegate(VlozTextZel);
+                this.richTextBox.Invoke(udelegat, new object[] { text});
             }
             else
             {

@@ -1,9 +1,7 @@
 using System;
+using System.Drawing;
 using System.Windows.Forms;
 using SimulacniJadro;
-
-using PointD = System.Drawing.PointF;
-using NumD = System.Double;
 
 namespace SimVlakovehoNadrazi
 {
@@ -20,10 +18,10 @@ namespace SimVlakovehoNadrazi
         private ListBox listBoxNovaKolej;
         private Button buttonOK;
 
-        private Kolej<PointD,NumD> l;
-        public Kolej<PointD,NumD> Kolej { get { return l; } set { l = value; } }
+        private Kolej<PointF, double> kolej;
+        public Kolej<PointF, double> Kolej { get { return kolej; } set { kolej = value; } }
 
-        public NalezeniKolejeDialog(Infrastruktura<PointD,NumD> infrastruktura, Vlak<PointD,NumD> vlak, Kolej<PointD,NumD> nepridelenaKolej)
+        public NalezeniKolejeDialog(Infrastruktura<PointF, double> infrastruktura, Vlak<PointF, double> vlak, Kolej<PointF, double> nepridelenaKolej)
         {
             InitializeComponent();
             listBoxVlak.Items.Add("Číslo vlaku: " + vlak.CisloVlaku);
@@ -69,7 +67,7 @@ namespace SimVlakovehoNadrazi
             base.OnFormClosed(e);
             // This runs only after a close that was not cancelled, so Kolej holds the chosen
             // track, or null when there was none to choose.
-            Kolej = (Kolej<PointD,NumD>)listBoxNovaKolej.SelectedItem;
+            Kolej = (Kolej<PointF, double>)listBoxNovaKolej.SelectedItem;
         }
 
         private System.ComponentModel.IContainer components = null;

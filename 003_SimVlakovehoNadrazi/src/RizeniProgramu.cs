@@ -34,7 +34,7 @@ namespace SimVlakovehoNadrazi
         /// <summary>
         /// Nastavne zda byl spusten krok a zda se ma animace pozastavit.
         /// </summary>
-        public bool sputenKrokAnimace
+        public bool spustenKrokAnimace
         {
             get;
             private set;
@@ -93,7 +93,7 @@ namespace SimVlakovehoNadrazi
         /// </summary>
         private RizeniProgramu() {
             this.beziAnimace = false;
-            this.sputenKrokAnimace = false;
+            this.spustenKrokAnimace = false;
             this.FrontaLog = new Queue<string>();
         }
 
@@ -102,7 +102,7 @@ namespace SimVlakovehoNadrazi
         /// </summary>
         /// <param name="g">abstrakce na jadro pro kresleni</param>
         /// <returns>uspesnost inicializace simulace</returns>
-        private bool InicializeceSimulace(NovyGraphics g) {
+        private bool InicializaceSimulace(NovyGraphics g) {
 
             // All checks run before any core object is created, so a failed start leaves asj and
             // dsj as they were.
@@ -195,7 +195,7 @@ namespace SimVlakovehoNadrazi
             if (dsj != null && asj != null)
             {
                 this.asj.PozastavitAnimaci();
-                // pauzaSimulace is assigned only by NastavFunkciPauzi; if that was never called
+                // pauzaSimulace is assigned only by NastavFunkciPauzy; if that was never called
                 // this call throws NullReferenceException.
                 pauzaSimulace();
             }
@@ -224,7 +224,7 @@ namespace SimVlakovehoNadrazi
             if (beziAnimace)
             {
                 MessageBox.Show("Simulace už běží.", "Info", MessageBoxButtons.OK, MessageBoxIcon.Information);
-            } else if (InicializeceSimulace(g)) {
+            } else if (InicializaceSimulace(g)) {
                 this.asj.SpustitAnimaci();
                 this.beziAnimace = true;
                 vlakno = new Thread(new ThreadStart(this.PustitDSJ));
@@ -244,13 +244,13 @@ namespace SimVlakovehoNadrazi
 
             // After the first step the cores already exist and are reused; only the first step
             // runs initialisation.
-            if (sputenKrokAnimace)
+            if (spustenKrokAnimace)
             {
                 this.asj.SpustitAnimaci();
                 vlakno = new Thread(new ThreadStart(this.PustitKrokDSJ));
                 vlakno.IsBackground = true;
                 vlakno.Start();
-            } else if (InicializeceSimulace(g)) {
+            } else if (InicializaceSimulace(g)) {
                 vlakno = new Thread(new ThreadStart(this.PustitKrokDSJ));
                 vlakno.IsBackground = true;
                 vlakno.Start();
@@ -296,7 +296,7 @@ namespace SimVlakovehoNadrazi
                 // run.
                 this.beziKrokAnimace = true;
                 FormHlavni.GetFormHlavni().StatusBarVypisStavu("simulace spuštěna po kroku");
-                this.sputenKrokAnimace = true;
+                this.spustenKrokAnimace = true;
 
                 dsj.KrokDSJ();
 
@@ -321,7 +321,7 @@ namespace SimVlakovehoNadrazi
                 asj.ZastavitAnimaci();
                 // In step mode no loop thread calls ResetSimJader, so the reset is done here; in
                 // continuous mode the loop thread does it when it ends.
-                if(sputenKrokAnimace)ResetSimJader();
+                if(spustenKrokAnimace)ResetSimJader();
             }
         }
 
@@ -333,7 +333,7 @@ namespace SimVlakovehoNadrazi
             asj.ResetAnimace();
             this.beziAnimace = false;
             this.beziKrokAnimace = false;
-            this.sputenKrokAnimace = false;
+            this.spustenKrokAnimace = false;
             InfrastrukturaView.GetInfrastrukturuView().Reset();
             // Clearing the references makes the null checks in the pause and stop methods skip
             // work until a new start.
@@ -396,7 +396,7 @@ namespace SimVlakovehoNadrazi
         /// Nastavi referenci do rozhrani FormHlavni a funci ZapnoutPauzu.
         /// </summary>
         /// <param name="fce">funkce volana pri zapnuti a vypnuti pauzy</param>
-        public void NastavFunkciPauzi(PauzaSimulace fce)
+        public void NastavFunkciPauzy(PauzaSimulace fce)
         {
             this.pauzaSimulace = fce;
         }
