@@ -136,7 +136,7 @@ namespace SimVlakovehoNadrazi {
 		private void NastavDobuPostaveniCesty(TimeSpan timeSpan){
 			// Truncates to whole seconds, e.g. 45.9 s becomes 45. The control's range is 0 to 120,
 			// so a stored value outside it makes setting Value throw from the constructor.
-			this.numericUpDownSekundyDobaStaveni.Value = (decimal)(int)timeSpan.TotalSeconds;
+			this.numericUpDownSekundyDobaStaveni.Value = (int)timeSpan.TotalSeconds;
 		}
 
 		/// <summary>
@@ -144,24 +144,21 @@ namespace SimVlakovehoNadrazi {
 		/// picker's own time of day is ignored. Seconds are always 0.
 		/// </summary>
 		private DateTime VratPocatekSimulace(){
-			DateTime newTime = new DateTime(this.dateTimePickerPocatekSimulace.Value.Year
+			return new DateTime(this.dateTimePickerPocatekSimulace.Value.Year
 			, this.dateTimePickerPocatekSimulace.Value.Month, this.dateTimePickerPocatekSimulace.Value.Day
 			, (int)this.numericUpDownPocHodina.Value, (int)this.numericUpDownPocMinuta.Value, 0);
-			return newTime;
 		}
 		private DateTime VratKonecSimulace(){
-			DateTime newTime = new DateTime(this.dateTimePickerKonecSimulace.Value.Year
+			return new DateTime(this.dateTimePickerKonecSimulace.Value.Year
 			, this.dateTimePickerKonecSimulace.Value.Month, this.dateTimePickerKonecSimulace.Value.Day
 			, (int)this.numericUpDownKonHodina.Value, (int)this.numericUpDownKonMinuta.Value, 0);
-			return newTime;
 		}
 		private TimeSpan VratDobuPostaveniCesty(){
 			// Fallback of 45 s for when the spinner does not exist, for example if this is called
 			// before InitializeComponent.
 			if (this.numericUpDownSekundyDobaStaveni == null)
 				return new TimeSpan(0, 0, 45);
-			TimeSpan timeSpan = new TimeSpan(0, 0, (int)this.numericUpDownSekundyDobaStaveni.Value);
-			return timeSpan;
+			return new TimeSpan(0, 0, (int)this.numericUpDownSekundyDobaStaveni.Value);
 		}
 
 		/// <summary>
@@ -170,8 +167,7 @@ namespace SimVlakovehoNadrazi {
 		/// with a minus sign, e.g. "Doba simulace: -1 d 02:25".
 		/// </summary>
 		private void SpocitejDobuSimulace(DateTime pocatek, DateTime konec){
-			TimeSpan dobaSimulace = new TimeSpan();
-			dobaSimulace = konec - pocatek;
+			TimeSpan dobaSimulace = konec - pocatek;
 			String retezec = "Doba simulace: ";
 			if (dobaSimulace < TimeSpan.Zero)
 			{

@@ -70,7 +70,7 @@ namespace SimVlakovehoNadrazi
         {
             // Drains the shared log queue until empty; entries are removed as they are shown, so
             // each log line appears only once even if VypisText is called repeatedly.
-            while((queue as Queue<string>).Count>0)
+            while(queue.Count>0)
                 {
                 string zprava = queue.Dequeue();
                 // Dispatch order matters: a separator line becomes a heading before the arrow
