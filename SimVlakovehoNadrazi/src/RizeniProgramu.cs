@@ -224,7 +224,11 @@ namespace SimVlakovehoNadrazi
             if (beziAnimace)
             {
                 MessageBox.Show("Simulace už běží.", "Info", MessageBoxButtons.OK, MessageBoxIcon.Information);
-            } else if (InicializaceSimulace(g)) {
+                return;
+            }
+            // A stepped run is reset first, as Zastavit does in step mode.
+            if (spustenKrokAnimace) VypnoutSimulaci();
+            if (InicializaceSimulace(g)) {
                 this.asj.SpustitAnimaci();
                 this.beziAnimace = true;
                 vlakno = new Thread(new ThreadStart(this.PustitDSJ));
@@ -243,14 +247,11 @@ namespace SimVlakovehoNadrazi
             if (beziKrokAnimace || beziAnimace) return;
 
             // After the first step the cores already exist and are reused; only the first step
-            // runs initialisation.
-            if (spustenKrokAnimace)
+            // runs initialisation. The animation is started each time, since a stop leaves it
+            // stopped.
+            if (spustenKrokAnimace || InicializaceSimulace(g))
             {
                 this.asj.SpustitAnimaci();
-                vlakno = new Thread(new ThreadStart(this.PustitKrokDSJ));
-                vlakno.IsBackground = true;
-                vlakno.Start();
-            } else if (InicializaceSimulace(g)) {
                 vlakno = new Thread(new ThreadStart(this.PustitKrokDSJ));
                 vlakno.IsBackground = true;
                 vlakno.Start();
@@ -319,9 +320,16 @@ namespace SimVlakovehoNadrazi
             {
                 dsj.Stop();
                 asj.ZastavitAnimaci();
-                // In step mode no loop thread calls ResetSimJader, so the reset is done here; in
-                // continuous mode the loop thread does it when it ends.
-                if(spustenKrokAnimace)ResetSimJader();
+                // In step mode no loop thread calls ResetSimJader, so the reset is done here, after
+                // a running step has ended (the UI thread serves its Invoke calls meanwhile), and
+                // the canvas is redrawn without the stepped trains; in continuous mode the loop
+                // thread does it when it ends.
+                if (spustenKrokAnimace)
+                {
+                    while (!vlakno.Join(50)) Application.DoEvents();
+                    ResetSimJader();
+                    FormHlavni.GetFormHlavni().PrekresliOknoSim();
+                }
             }
         }
 
